@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Difficulty values for the jump game.
+/// </summary>
+public class DoodleJumpConfig
+{
+    public int Score;
+    public int Coin;
+    public int IncreaseDifficult;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Starting score for this game.
+/// </summary>
+public class TwoConfig
+{
+    public int Score;
+}
