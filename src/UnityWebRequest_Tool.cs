@@ -1,5 +1,3 @@
-using Base.Manager;
-using Base.UI;
 using FormUploadTool;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -21,6 +19,11 @@ public class UnityWebRequest_Tool
     /// Request paths are appended to this with no separator, so each url must begin with "/".
     /// </summary>
     public static string BaseUrl = "https://api.eyecare-app.example/amblyopia-app";
+
+    /// <summary>
+    /// 阿里云 OSS 图片上传地址
+    /// </summary>
+    public static string OssUrl = "http://image-bucket.oss-upload.example";
 
     public static IEnumerator HttpPost(string url, WWWForm form, HttpCallBack httpCallBack)
     {
@@ -211,7 +214,7 @@ public class UnityWebRequest_Tool
                 dic.Add("file", new FormUpload.FileParameter(vs, "1.jpg", "image/*"));
 
 
-                string host = "http://image-bucket.oss-upload.example";
+                string host = OssUrl;
                 string formBoundary = "Someone";
                 // This call is synchronous, so the frame stalls until the upload finishes.
                 HttpWebResponse response = FormUpload.MultipartFormDataPost(host, formBoundary, dic);

@@ -1,0 +1,96 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace UnityPlayer
+{
+    /// <summary>
+    /// The scene builders that stand in for the Unity scenes (not in the first commit): each makes
+    /// the objects the scripts look up, adds the scripts, sets the Inspector values and builds the
+    /// prefabs the code instantiates. No logic of the app lives here.
+    /// </summary>
+    public static partial class Scenes
+    {
+        public static void RegisterAll()
+        {
+            EngineHost.RegisterScene("MainScene", MainScene);
+            EngineHost.RegisterScene("LoginRegister", LoginRegister);
+        }
+
+        #region helpers
+        /// <summary>The objects every scene has: camera, event system, the tip manager with its prefab, the clean-up object.</summary>
+        private static void Common()
+        {
+            GameObject camera = new GameObject("Main Camera", typeof(Camera));
+            camera.tag = "MainCamera";
+            camera.transform.position = new Vector3(0, 0, -10);
+            new GameObject("EventSystem", typeof(EventSystem));
+            GameObject tipPrefab = EngineHost.NewPrefab("TipPerfab");
+            tipPrefab.transform.Find("Text").GetComponent<UnityEngine.UI.Text>();
+            Add<TipPerfabManager>(null, "TipPerfabManager").TipPerfab = tipPrefab;
+            Add<OtherDontGameObject>(null, "OtherDontGameObject");
+        }
+
+        /// <summary>A script on the object at path under parent (a new root when parent is null).</summary>
+        private static T Add<T>(GameObject parent, string path, bool active = true) where T : Component
+        {
+            GameObject go = parent == null ? new GameObject(path) : parent.transform.Find(path).gameObject;
+            go.SetActive(active);
+            return go.AddComponent<T>();
+        }
+
+        /// <summary>An object under parent that the scene holds inactive until the code shows it.</summary>
+        private static void Hidden(GameObject parent, params string[] paths)
+        {
+            foreach (string path in paths) parent.transform.Find(path).gameObject.SetActive(false);
+        }
+
+        private static T Blank<T>(string name) where T : UnityEngine.Object
+        {
+            T asset = (T)Activator.CreateInstance(typeof(T), true);
+            asset.name = name;
+            return asset;
+        }
+
+        private static T[] Blanks<T>(string name, int count) where T : UnityEngine.Object
+        {
+            T[] assets = new T[count];
+            for (int i = 0; i < count; i++) assets[i] = Blank<T>(name + i);
+            return assets;
+        }
+
+        /// <summary>Sets an Inspector value that the script keeps in a private serialized field.</summary>
+        private static void Set(object target, string field, object value)
+        {
+            Type type = target.GetType();
+            FieldInfo info = null;
+            for (; info == null && type != null; type = type.BaseType)
+            {
+                info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            }
+            info.SetValue(target, value);
+        }
+        #endregion
+
+        private static void MainScene()
+        {
+            Common();
+            GameObject root = new GameObject("MainSceneManager");
+            Hidden(root, "DownloadPanel", "DownloadPanel/ProgressTip", "DownloadPanel/ProgressBar");
+            root.AddComponent<MainSceneManager>().sprites = Blanks<Sprite>("bg_", 3);
+        }
+
+        private static void LoginRegister()
+        {
+            Common();
+            GameObject root = new GameObject("LoginRegisterManager", typeof(AudioSource));
+            Add<LoginPanel>(root, "LoginPanel");
+            Add<RegisterPanel>(root, "RegisterPanel", false);
+            Add<ResetPanel>(root, "ResetPanel", false);
+            Hidden(root, "RegisterPanel/UserAgreement");
+            root.AddComponent<LoginRegisterManager>();
+            Add<PCMainManager>(null, "PCMainManager");
+        }
+    }
+}

@@ -1,0 +1,261 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using ZenFulcrum.EmbeddedBrowser;
+
+namespace UnityPlayer
+{
+    /// <summary>
+    /// Does the Unity player's part: settings, scene builders, frame loop, and the typed commands
+    /// (show, click, type, choose, key, mouse, send, wait, scene, quit). The start program and the
+    /// tests both drive the app through this class.
+    /// </summary>
+    public class Session
+    {
+        public const string DefaultServer = "http://127.0.0.1:5080";
+        public const string AppVersion = "5";
+
+        /// <summary>Frames run after each action, so replies and scene loads settle.</summary>
+        private const float SettleSeconds = 0.25f;
+
+        public void Start(string server = DefaultServer, string scene = "MainScene")
+        {
+            EngineHost.Reset();
+            Application.version = AppVersion;
+            UnityWebRequest_Tool.BaseUrl = server;
+            UnityWebRequest_Tool.OssUrl = server + "/oss";
+            Scenes.RegisterAll();
+            EngineHost.LoadScene(scene);
+            EngineHost.Run(SettleSeconds);
+        }
+
+        /// <summary>Runs one command line and returns what it prints.</summary>
+        public string Execute(string line)
+        {
+            List<string> words = Split(line, 3);
+            if (words.Count == 0) return "";
+            string command = words[0];
+            string path = words.Count > 1 ? words[1] : null;
+            string rest = words.Count > 2 ? words[2] : null;
+            switch (command)
+            {
+                case "show": return Show(path);
+                case "scene": return SceneManager.GetActiveScene().name;
+                case "wait":
+                    EngineHost.Run(float.Parse(path, CultureInfo.InvariantCulture));
+                    return "";
+                case "click": return Act(() => Click(Find(path)));
+                case "type": return Act(() => Type(Find(path), rest ?? ""));
+                case "choose": return Act(() => Choose(Find(path), int.Parse(rest)));
+                case "send": return Act(() => Send(Find(path), rest));
+                case "key": return Act(() => Key(path));
+                case "mouse":
+                    List<string> xy = Split(rest ?? "", 2);
+                    return Act(() => Mouse(float.Parse(path, CultureInfo.InvariantCulture),
+                        float.Parse(xy[0], CultureInfo.InvariantCulture), xy.Count > 1 ? xy[1] : null));
+                case "quit":
+                    EngineHost.RequestQuit();
+                    return "";
+                default:
+                    return "unknown command: " + command;
+            }
+        }
+
+        private string Act(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (ArgumentException e)
+            {
+                return e.Message;
+            }
+            EngineHost.Run(SettleSeconds);
+            return "";
+        }
+
+        #region commands
+        public void Click(GameObject go)
+        {
+            Button button = go.GetComponent<Button>();
+            Toggle toggle = go.GetComponent<Toggle>();
+            if (button != null)
+            {
+                if (!button.interactable) throw new ArgumentException(go.name + " is not interactable");
+                button.onClick.Invoke();
+            }
+            else if (toggle != null)
+            {
+                if (!toggle.interactable) throw new ArgumentException(go.name + " is not interactable");
+                toggle.isOn = !toggle.isOn;
+            }
+            PointerEventData data = new PointerEventData(EventSystem.current);
+            foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+            foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
+            go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+        }
+
+        public void Type(GameObject go, string text)
+        {
+            InputField field = go.GetComponent<InputField>();
+            if (field == null) throw new ArgumentException(go.name + " is not an input field");
+            field.text = text;
+            field.onEndEdit.Invoke(field.text);
+        }
+
+        public void Choose(GameObject go, int index)
+        {
+            Dropdown dropdown = go.GetComponent<Dropdown>();
+            if (dropdown == null) throw new ArgumentException(go.name + " is not a dropdown");
+            dropdown.value = index;
+        }
+
+        /// <summary>Calls a public method by name, as a handler wired in the editor would.</summary>
+        public void Send(GameObject go, string methodAndArg)
+        {
+            List<string> words = Split(methodAndArg ?? "", 2);
+            if (words.Count == 0) throw new ArgumentException("send PATH METHOD [ARG]");
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                var method = c.GetType().GetMethods().FirstOrDefault(m => m.Name == words[0] && m.GetParameters().Length == (words.Count > 1 ? 1 : 0));
+                if (method == null) continue;
+                object[] args = words.Count > 1 ? new object[] { Convert.ChangeType(words[1], method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) } : new object[0];
+                method.Invoke(c, args);
+                return;
+            }
+            throw new ArgumentException("no method " + words[0] + " on " + go.name);
+        }
+
+        public void Key(string name)
+        {
+            KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
+            Input.SetKey(key, true);
+            EngineHost.Frame();
+            Input.SetKey(key, false);
+        }
+
+        public void Mouse(float x, float y, string state)
+        {
+            Input.SetMousePosition(new Vector3(x, y, 0));
+            if (state == "down") Input.SetMouseButton(0, true);
+            if (state == "up") Input.SetMouseButton(0, false);
+        }
+        #endregion
+
+        #region paths and screen
+        /// <summary>The active object at PATH ("Root/Child/..."), looked up without making anything.</summary>
+        public GameObject Find(string path)
+        {
+            if (string.IsNullOrEmpty(path)) throw new ArgumentException("a PATH is needed");
+            string[] steps = path.Trim('/').Split('/');
+            Transform current = Roots().FirstOrDefault(t => t.name == steps[0]);
+            for (int i = 1; current != null && i < steps.Length; i++)
+            {
+                current = Children(current).FirstOrDefault(t => t.name == steps[i]);
+            }
+            if (current == null) throw new ArgumentException("no active object at " + path);
+            return current.gameObject;
+        }
+
+        private static IEnumerable<Transform> Roots()
+        {
+            return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null);
+        }
+
+        private static IEnumerable<Transform> Children(Transform parent)
+        {
+            foreach (Transform child in parent)
+            {
+                if (child.gameObject.activeSelf) yield return child;
+            }
+        }
+
+        public string Show(string path = null)
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.AppendLine("scene " + SceneManager.GetActiveScene().name);
+            IEnumerable<Transform> tops = path == null ? Roots() : new[] { Find(path).transform };
+            foreach (Transform t in tops) Describe(t, 0, sb);
+            return sb.ToString();
+        }
+
+        private static void Describe(Transform t, int depth, StringBuilder sb)
+        {
+            sb.Append(' ', depth * 2).Append(t.name);
+            foreach (string part in Seen(t.gameObject)) sb.Append(' ').Append(part);
+            sb.AppendLine();
+            foreach (Transform child in Children(t)) Describe(child, depth + 1, sb);
+        }
+
+        /// <summary>What a person sees of one object.</summary>
+        private static IEnumerable<string> Seen(GameObject go)
+        {
+            InputField input = go.GetComponent<InputField>();
+            if (input != null)
+            {
+                string value = input.contentType == InputField.ContentType.Password ? new string('*', input.text.Length) : input.text;
+                yield return "[input \"" + value + "\"]";
+            }
+            Text text = go.GetComponent<Text>();
+            if (text != null && !string.IsNullOrEmpty(text.text)) yield return "\"" + text.text.Replace("\n", "\\n") + "\"";
+            Toggle toggle = go.GetComponent<Toggle>();
+            if (toggle != null) yield return toggle.isOn ? "[x]" : "[ ]";
+            Dropdown dropdown = go.GetComponent<Dropdown>();
+            if (dropdown != null)
+            {
+                yield return "[dropdown " + dropdown.value + ": " + string.Join(" | ", dropdown.options.Select(o => o.text)) + "]";
+            }
+            Slider slider = go.GetComponent<Slider>();
+            if (slider != null) yield return "[slider " + slider.value.ToString("0.##", CultureInfo.InvariantCulture) + "]";
+            Image image = go.GetComponent<Image>();
+            if (image != null && image.sprite != null)
+            {
+                yield return "<" + image.sprite.name + (image.fillAmount < 1 ? " " + image.fillAmount.ToString("P0", CultureInfo.InvariantCulture) : "") + ">";
+            }
+            RawImage raw = go.GetComponent<RawImage>();
+            if (raw != null && raw.texture != null) yield return "<" + raw.texture.name + ">";
+            SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
+            if (sprite != null && sprite.sprite != null) yield return "<" + sprite.sprite.name + ">";
+            Button button = go.GetComponent<Button>();
+            if (button != null) yield return button.interactable ? "[button]" : "[button, off]";
+            Browser browser = go.GetComponent<Browser>();
+            if (browser != null && browser.LastCall != null) yield return "[browser " + browser.LastCall + "]";
+        }
+        #endregion
+
+        /// <summary>Splits off up to count-1 words (a word may be "quoted"); the last part is the rest of the line.</summary>
+        private static List<string> Split(string line, int count)
+        {
+            List<string> words = new List<string>();
+            string rest = line.Trim();
+            while (rest.Length > 0 && words.Count < count - 1)
+            {
+                int end;
+                if (rest[0] == '"')
+                {
+                    end = rest.IndexOf('"', 1);
+                    if (end < 0) end = rest.Length;
+                    words.Add(rest.Substring(1, end - 1));
+                    end++;
+                }
+                else
+                {
+                    end = rest.IndexOf(' ');
+                    if (end < 0) end = rest.Length;
+                    words.Add(rest.Substring(0, end));
+                }
+                rest = end < rest.Length ? rest.Substring(end).TrimStart() : "";
+            }
+            if (rest.Length > 0) words.Add(rest);
+            return words;
+        }
+    }
+}
