@@ -84,8 +84,8 @@ namespace UnityPlayer
         #region commands
         public void Click(GameObject go)
         {
-            Button button = go.GetComponent<Button>();
-            Toggle toggle = go.GetComponent<Toggle>();
+            Button button = Get<Button>(go);
+            Toggle toggle = Get<Toggle>(go);
             if (button != null)
             {
                 if (!button.interactable) throw new ArgumentException(go.name + " is not interactable");
@@ -105,7 +105,7 @@ namespace UnityPlayer
 
         public void Type(GameObject go, string text)
         {
-            InputField field = go.GetComponent<InputField>();
+            InputField field = Get<InputField>(go);
             if (field == null) throw new ArgumentException(go.name + " is not an input field");
             field.text = text;
             field.onEndEdit.Invoke(field.text);
@@ -113,7 +113,7 @@ namespace UnityPlayer
 
         public void Choose(GameObject go, int index)
         {
-            Dropdown dropdown = go.GetComponent<Dropdown>();
+            Dropdown dropdown = Get<Dropdown>(go);
             if (dropdown == null) throw new ArgumentException(go.name + " is not a dropdown");
             dropdown.value = index;
         }
@@ -198,38 +198,44 @@ namespace UnityPlayer
         /// <summary>What a person sees of one object.</summary>
         private static IEnumerable<string> Seen(GameObject go)
         {
-            InputField input = go.GetComponent<InputField>();
+            InputField input = Get<InputField>(go);
             if (input != null)
             {
                 string value = input.contentType == InputField.ContentType.Password ? new string('*', input.text.Length) : input.text;
                 yield return "[input \"" + value + "\"]";
             }
-            Text text = go.GetComponent<Text>();
+            Text text = Get<Text>(go);
             if (text != null && !string.IsNullOrEmpty(text.text)) yield return "\"" + text.text.Replace("\n", "\\n") + "\"";
-            Toggle toggle = go.GetComponent<Toggle>();
+            Toggle toggle = Get<Toggle>(go);
             if (toggle != null) yield return toggle.isOn ? "[x]" : "[ ]";
-            Dropdown dropdown = go.GetComponent<Dropdown>();
+            Dropdown dropdown = Get<Dropdown>(go);
             if (dropdown != null)
             {
                 yield return "[dropdown " + dropdown.value + ": " + string.Join(" | ", dropdown.options.Select(o => o.text)) + "]";
             }
-            Slider slider = go.GetComponent<Slider>();
+            Slider slider = Get<Slider>(go);
             if (slider != null) yield return "[slider " + slider.value.ToString("0.##", CultureInfo.InvariantCulture) + "]";
-            Image image = go.GetComponent<Image>();
+            Image image = Get<Image>(go);
             if (image != null && image.sprite != null)
             {
                 yield return "<" + image.sprite.name + (image.fillAmount < 1 ? " " + image.fillAmount.ToString("P0", CultureInfo.InvariantCulture) : "") + ">";
             }
-            RawImage raw = go.GetComponent<RawImage>();
+            RawImage raw = Get<RawImage>(go);
             if (raw != null && raw.texture != null) yield return "<" + raw.texture.name + ">";
-            SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
+            SpriteRenderer sprite = Get<SpriteRenderer>(go);
             if (sprite != null && sprite.sprite != null) yield return "<" + sprite.sprite.name + ">";
-            Button button = go.GetComponent<Button>();
+            Button button = Get<Button>(go);
             if (button != null) yield return button.interactable ? "[button]" : "[button, off]";
-            Browser browser = go.GetComponent<Browser>();
+            Browser browser = Get<Browser>(go);
             if (browser != null && browser.LastCall != null) yield return "[browser " + browser.LastCall + "]";
         }
         #endregion
+
+        /// <summary>A component already on the object (GetComponent would add an engine one to a scene object).</summary>
+        private static T Get<T>(GameObject go) where T : class
+        {
+            return go.GetComponents<T>().FirstOrDefault();
+        }
 
         /// <summary>Splits off up to count-1 words (a word may be "quoted"); the last part is the rest of the line.</summary>
         private static List<string> Split(string line, int count)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using zFrame.Asset;
 
 public class MysteryCircle_SoundManager : MysteryCircle_SingletonComponent<MysteryCircle_SoundManager>
 {

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using SuperiorTrialPlayerMenuSettings = SuperiorTrialPlayer.MenuSettings;
 
 /// <summary>
 /// AI opponent for the duel; StartGame must run before FixedUpdate does anything useful, and

@@ -1,6 +1,8 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using SuperiorTrialPlayerMenuSettings = SuperiorTrialPlayer.MenuSettings;
+using SuperiorTrialPlayerLoadingManager = SuperiorTrialPlayer.LoadingManager;
 
 /// <summary>
 /// 游戏管理器

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using SuperiorTrialPlayerMenuSettings = SuperiorTrialPlayer.MenuSettings;
 
 /// <summary>
 /// 玩家类，代表玩家角色
@@ -377,7 +378,7 @@ public class SuperiorTrialPlayerPlayer : MonoBehaviour, SuperiorTrialPlayerIStar
         shootDirection.Normalize();
         // 创建子弹实例
         GameObject bullet = Instantiate(bulletPrefab, firePoint, Quaternion.identity);
-        if (SuperiorTrialPlayerMenuSettings.instance.levelName == "Gameplay" && SuperiorTrialPlayerMenuSettings.instance.levelName == "Tutorial")
+        if (SuperiorTrialPlayerMenuSettings.instance.levelName == "Gameplay" || SuperiorTrialPlayerMenuSettings.instance.levelName == "Tutorial")
         {
             bullet.GetComponent<SuperiorTrialPlayerBullet>().randomEvents = GameObject.Find("RandomEventsGenerator").GetComponent<SuperiorTrialPlayerRandomEvents>();
             bullet.GetComponent<SuperiorTrialPlayerBullet>().damage = bulletDamage * bulletDamageAmplifier;

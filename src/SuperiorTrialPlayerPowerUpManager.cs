@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using SuperiorTrialPlayerMenuSettings = SuperiorTrialPlayer.MenuSettings;
 
 
 /// <summary>

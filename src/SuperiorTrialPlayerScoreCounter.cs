@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using SuperiorTrialPlayerMenuSettings = SuperiorTrialPlayer.MenuSettings;
 
 /// <summary>
 /// Totals match time, damage and power-zone time, then turns them into a score and a time string

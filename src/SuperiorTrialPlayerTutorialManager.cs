@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using SuperiorTrialPlayerLoadingManager = SuperiorTrialPlayer.LoadingManager;
 
 public class SuperiorTrialPlayerTutorialManager : MonoBehaviour, SuperiorTrialPlayerIStartable
 {

@@ -1,5 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using SuperiorTrialPlayerMenuSettings = SuperiorTrialPlayer.MenuSettings;
+using SuperiorTrialPlayerLoadingManager = SuperiorTrialPlayer.LoadingManager;
 
 public class SuperiorTrialPlayerUIManager : MonoBehaviour, SuperiorTrialPlayerIStartable
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using SuperiorTrialPlayer;
 using UnityEngine.UI;
+using ScriptableCharacter = SuperiorTrialPlayerScriptableCharacter;
 
 namespace SuperiorTrialPlayer
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using SuperiorTrialPlayer;
+using IStartable = SuperiorTrialPlayerIStartable;
 
 namespace SuperiorTrialPlayer
 {

@@ -2,6 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using SuperiorTrialPlayer;
+using IStartable = SuperiorTrialPlayerIStartable;
+using Player = SuperiorTrialPlayerPlayer;
 
 namespace SuperiorTrialPlayer
 {

@@ -1,5 +1,10 @@
 using UnityEngine;
 using SuperiorTrialPlayer;
+using IStartable = SuperiorTrialPlayerIStartable;
+using Player = SuperiorTrialPlayerPlayer;
+using Enemy = SuperiorTrialPlayerEnemy;
+using Bullet = SuperiorTrialPlayerBullet;
+using RandomEvents = SuperiorTrialPlayerRandomEvents;
 
 namespace SuperiorTrialPlayer
 {

@@ -143,9 +143,14 @@ namespace DG.Tweening
         {
             foreach (Tweener t in tweens.ToArray())
             {
-                if (!t.killed && !t.Step(Time.deltaTime))
+                try
+                {
+                    t.killed |= !t.killed && !t.Step(Time.deltaTime);
+                }
+                catch (Exception e)
                 {
                     t.killed = true;
+                    Debug.LogError(e.GetType().Name + ": " + e.Message);
                 }
             }
             tweens.RemoveAll(t => t.killed);

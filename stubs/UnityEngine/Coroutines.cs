@@ -45,7 +45,14 @@ namespace UnityEngine
         public virtual bool isDone { get { return done; } }
         public virtual float progress { get { return prog; } }
         public bool allowSceneActivation { get; set; } = true;
-        public event Action<AsyncOperation> completed;
+        Action<AsyncOperation> onCompleted;
+
+        /// <summary>As in Unity, a handler added after completion runs at once.</summary>
+        public event Action<AsyncOperation> completed
+        {
+            add { if (isDone) value(this); else onCompleted += value; }
+            remove { onCompleted -= value; }
+        }
 
         internal void SetProgress(float p) { prog = p; }
 
@@ -53,7 +60,7 @@ namespace UnityEngine
         {
             done = true;
             prog = 1f;
-            completed?.Invoke(this);
+            onCompleted?.Invoke(this);
         }
     }
 }

@@ -47,16 +47,9 @@ namespace UnityEngine.Events
                 }
                 catch (Exception e)
                 {
-                    Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + StackTop(e));
+                    EngineHost.LogException(e);
                 }
             }
-        }
-
-        static string StackTop(Exception e)
-        {
-            string s = e.StackTrace ?? "";
-            int n = s.IndexOf('\n');
-            return (n < 0 ? s : s.Substring(0, n)).Trim();
         }
     }
 

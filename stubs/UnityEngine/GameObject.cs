@@ -17,11 +17,16 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
 
-        public GameObject(string name)
+        public GameObject(string name) : this(name, EngineHost.IsBuilding)
+        {
+        }
+
+        // Scene objects carry a RectTransform, so UI code finds one wherever the scene would have had it.
+        internal GameObject(string name, bool sceneObject)
         {
             this.name = name;
-            isSceneObject = EngineHost.IsBuilding;
-            transform = new Transform { gameObject = this };
+            isSceneObject = sceneObject;
+            transform = sceneObject ? new RectTransform { gameObject = this } : new Transform { gameObject = this };
             components.Add(transform);
             EngineHost.objects.Add(this);
         }

@@ -40,7 +40,8 @@ namespace UnityEngine
         }
 
         // Unity's rules: instance fields that are public or [SerializeField], not static, readonly or
-        // [NonSerialized], of a serializable type; base class fields first; no properties.
+        // [NonSerialized], of a serializable type (no dictionaries or other System types but List<T>);
+        // base class fields first; no properties.
         class FieldsResolver : DefaultContractResolver
         {
             protected override List<MemberInfo> GetSerializableMembers(Type objectType)
@@ -56,7 +57,7 @@ namespace UnityEngine
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         bool wanted = f.IsPublic || f.IsDefined(typeof(SerializeField), true);
-                        if (wanted && !f.IsInitOnly && !f.IsNotSerialized && Serializable(f.FieldType) && !members.Any(m => m.Name == f.Name))
+                        if (wanted && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && Serializable(f.FieldType) && !members.Any(m => m.Name == f.Name))
                         {
                             members.Add(f);
                         }
@@ -84,7 +85,7 @@ namespace UnityEngine
                 {
                     return true;
                 }
-                if (typeof(Object).IsAssignableFrom(t) || t.IsAbstract || t.IsInterface)
+                if (typeof(Object).IsAssignableFrom(t) || t.IsAbstract || t.IsInterface || (t.Namespace ?? "").StartsWith("System"))
                 {
                     return false;
                 }

@@ -126,7 +126,6 @@ namespace UnityEngine
                     CopyFields(pair.Key, pair.Value, map);
                 }
                 Transform st = source.transform, ct = clone.transform;
-                ct.localScale = st.localScale;
                 if (parent != null)
                 {
                     ct.SetParent(parent, false);
@@ -156,11 +155,10 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(src.name);
+            var go = new GameObject(src.name, src.isSceneObject);
             go.activeSelfField = src.activeSelf;
             go.tag = src.tag;
             go.layer = src.layer;
-            go.isSceneObject = src.isSceneObject;
             map[src] = go;
             foreach (Component c in src.components)
             {
@@ -224,7 +222,22 @@ namespace UnityEngine
             {
                 return false;
             }
-            return f.IsPublic || f.IsDefined(typeof(SerializeField));
+            return (f.IsPublic || f.IsDefined(typeof(SerializeField))) && CanSerialize(f.FieldType);
+        }
+
+        // The kinds of value Unity's serializer keeps (a Dictionary or a delegate is not one).
+        static bool CanSerialize(Type t)
+        {
+            if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
+            {
+                return CanSerialize(t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0]);
+            }
+            if (typeof(Delegate).IsAssignableFrom(t))
+            {
+                return false;
+            }
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || IsEngineType(t)
+                || (t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly);
         }
 
         // depth > 0: also copies [Serializable] plain objects, as Unity's serializer does.
@@ -259,6 +272,12 @@ namespace UnityEngine
                     return nl;
             }
             Type t = v.GetType();
+            if (t.IsGenericType && (t.GetGenericTypeDefinition() == typeof(Dictionary<,>) || t.GetGenericTypeDefinition() == typeof(HashSet<>)))
+            {
+                Type[] ga = t.GetGenericArguments();
+                Type from = ga.Length == 2 ? typeof(IDictionary<,>).MakeGenericType(ga) : typeof(IEnumerable<>).MakeGenericType(ga);
+                return t.GetConstructor(new[] { from }).Invoke(new[] { v });
+            }
             if (depth > 0 && depth < 8 && t.IsClass && t != typeof(string) && t.IsDefined(typeof(SerializableAttribute)) && !typeof(Delegate).IsAssignableFrom(t))
             {
                 object copy = Activator.CreateInstance(t, true);

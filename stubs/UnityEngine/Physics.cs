@@ -158,21 +158,7 @@ namespace UnityEngine
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
 
-        public Rigidbody2D attachedRigidbody
-        {
-            get
-            {
-                for (Transform t = transform; t != null; t = t.parent)
-                {
-                    Rigidbody2D rb = Physics2D.First<Rigidbody2D>(t.gameObject);
-                    if (rb != null)
-                    {
-                        return rb;
-                    }
-                }
-                return null;
-            }
-        }
+        public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
 
         public Bounds bounds
         {
@@ -334,7 +320,7 @@ namespace UnityEngine
 
         static void Send(Component c, string message, object arg)
         {
-            if (c != null && c.gameObject.activeInHierarchy)
+            if (c != null)
             {
                 c.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
             }
@@ -362,7 +348,7 @@ namespace UnityEngine
                 collider = other,
                 otherCollider = self,
                 rigidbody = other != null ? other.attachedRigidbody : null,
-                otherRigidbody = self.attachedRigidbody,
+                otherRigidbody = self != null ? self.attachedRigidbody : null,
                 relativeVelocity = vOther - vSelf,
             };
         }

@@ -128,7 +128,12 @@ namespace UnityEngine
             get
             {
                 double mhz;
-                return double.TryParse(CpuInfo("cpu MHz"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out mhz) ? (int)mhz : 0;
+                if (double.TryParse(CpuInfo("cpu MHz"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out mhz))
+                {
+                    return (int)mhz;
+                }
+                int khz;
+                return int.TryParse(ReadFile("/sys/devices/system/cpu/cpu0/cpufreq/cpuinfo_max_freq"), out khz) ? khz / 1000 : 0;
             }
         }
 

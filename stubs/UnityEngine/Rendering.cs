@@ -19,8 +19,8 @@ namespace UnityEngine
             {
                 if (mat == null || matOwner != GetInstanceID())
                 {
-                    mat = mat == null ? new Material(Shader.Find("Sprites/Default")) : Object.Instantiate(mat);
-                    mat.name = (mat.name ?? "Default-Material").Replace(" (Clone)", "") + " (Instance)";
+                    mat = mat == null ? new Material(Shader.Find("Sprites/Default")) { name = "Default-Material" } : new Material(mat);
+                    mat.name += " (Instance)";
                     matOwner = GetInstanceID();
                 }
                 return mat;

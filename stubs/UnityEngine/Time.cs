@@ -5,19 +5,27 @@ namespace UnityEngine
     {
         internal const float FrameSeconds = 1f / 60f;
         internal static bool inFixedStep;
-        public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float fixedTime { get; internal set; }
+        internal static double timeD, unscaledD, fixedTimeD;
+        public static float time { get { return (float)timeD; } }
+        public static float unscaledTime { get { return (float)unscaledD; } }
+        public static float realtimeSinceStartup { get { return (float)unscaledD; } }
+        public static float fixedTime { get { return (float)fixedTimeD; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
-        public static int frameCount { get; internal set; }
+        public static int frameCount { get; private set; }
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : FrameSeconds * timeScale; } }
         public static float unscaledDeltaTime { get { return FrameSeconds; } }
 
+        internal static void Advance()
+        {
+            timeD += timeScale / 60.0;
+            unscaledD += 1 / 60.0;
+            frameCount++;
+        }
+
         internal static void Reset()
         {
-            time = unscaledTime = fixedTime = 0f;
+            timeD = unscaledD = fixedTimeD = 0;
             frameCount = 0;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;

@@ -69,11 +69,7 @@ namespace UnityEngine
                     {
                         return null;
                     }
-                    var go = new GameObject(step) { isSceneObject = true };
-                    if (t is RectTransform)
-                    {
-                        go.ReplaceTransform();
-                    }
+                    var go = new GameObject(step, true);
                     go.transform.SetParent(t, false);
                     next = go.transform;
                 }

@@ -244,15 +244,6 @@ namespace UnityEngine.UI
     {
         public class OptionData
         {
-            public OptionData()
-            {
-            }
-
-            public OptionData(string text)
-            {
-                this.text = text;
-            }
-
             public string text { get; set; }
             public Sprite image { get; set; }
         }
@@ -407,11 +398,6 @@ namespace UnityEngine.UI
                 textComponent.text = hidden ? new string('*', m_Text.Length) : m_Text;
             }
         }
-    }
-
-    public class ScrollRect : UIBehaviour
-    {
-        public RectTransform content { get; set; }
     }
 
     public abstract class LayoutGroup : UIBehaviour

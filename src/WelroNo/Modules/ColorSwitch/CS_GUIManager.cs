@@ -1,6 +1,5 @@
 using System.Collections;
-using GameConst;
-using ResourceConst;
+using static ResourceConst;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -54,7 +53,7 @@ namespace WelroNo.Modules.ColorSwitch
 
         public void Button_MusicOnClick()
         {
-            string filePath = StreamingAssetsPath.BACKGROUNDMUSIC + GameConfigDate.GetBackgroundMusicDicRandName();
+            string filePath = StreamingAssetsPath.BACKGROUNDMUSIC + GameConst.GameConfigDate.GetBackgroundMusicDicRandName();
             
             StartCoroutine(StreamingAssets_Tool.LoadAudioClip(filePath, audioSource));
         }

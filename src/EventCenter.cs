@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Listeners without arguments, registered per EventDefine; Broadcast calls every listener of an
+/// event in the order they were added.
+/// </summary>
+public static class EventCenter
+{
+    private static Dictionary<EventDefine, Action> m_EventTable = new Dictionary<EventDefine, Action>();
+
+    public static void AddListener(EventDefine eventType, Action callBack)
+    {
+        if (!m_EventTable.ContainsKey(eventType))
+        {
+            m_EventTable.Add(eventType, null);
+        }
+        m_EventTable[eventType] += callBack;
+    }
+
+    public static void RemoveListener(EventDefine eventType, Action callBack)
+    {
+        if (m_EventTable.ContainsKey(eventType))
+        {
+            m_EventTable[eventType] -= callBack;
+            if (m_EventTable[eventType] == null)
+            {
+                m_EventTable.Remove(eventType);
+            }
+        }
+    }
+
+    public static void Broadcast(EventDefine eventType)
+    {
+        Action callBack;
+        if (m_EventTable.TryGetValue(eventType, out callBack))
+        {
+            callBack();
+        }
+    }
+}
