@@ -18,6 +18,9 @@ namespace UnityPlayer
                 if (args[i] == "--server") server = args[++i];
                 else if (args[i] == "--scene") scene = args[++i];
             }
+            // As in Unity's player, messages go to a log file; errors are shown too.
+            Debug.Output = new System.IO.StreamWriter("Player.log") { AutoFlush = true };
+            Debug.Logged += (kind, text) => { if (kind == "Error") Console.WriteLine("[Error] " + text); };
             Session session = new Session();
             session.Start(server, scene);
             Console.WriteLine("commands: show [PATH] | click PATH | type PATH TEXT | choose PATH N | key NAME | mouse X Y [down|up] | send PATH METHOD [ARG] | wait SECONDS | scene | quit");

@@ -99,8 +99,8 @@ namespace UnityPlayer
             PointerEventData data = new PointerEventData(EventSystem.current);
             foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
             foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
-            go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
-            go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
         }
 
         public void Type(GameObject go, string text)

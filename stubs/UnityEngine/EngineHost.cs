@@ -155,6 +155,7 @@ namespace UnityEngine
             coroutines.ForEach(c => c.done = true);
             coroutines.Clear();
             deferred.Clear();
+            pendingFills.Clear();
             deferredSet.Clear();
             deferDepth = building = fixedSteps = 0;
             QuitRequested = false;
@@ -238,6 +239,12 @@ namespace UnityEngine
             {
                 return;
             }
+            Component[] fills = pendingFills.ToArray();
+            pendingFills.Clear();
+            foreach (Component c in fills)
+            {
+                if (c != null) Fill(c, c.GetType(), c, 0);
+            }
             while (deferred.Count > 0)
             {
                 MonoBehaviour[] batch = deferred.ToArray();
@@ -250,8 +257,19 @@ namespace UnityEngine
             }
         }
 
-        // A serialized field that the scene would have set gets a placeholder (DESIGN.md, "Scenes and prefabs").
-        internal static void FillSerializedFields(Component c) { Fill(c, c.GetType(), c, 0); }
+        // A serialized field that the scene would have set gets a placeholder (DESIGN.md, "Scenes and prefabs");
+        // while a builder runs, only once it is done, so the values it sets are kept.
+        static readonly List<Component> pendingFills = new List<Component>();
+
+        internal static void FillSerializedFields(Component c)
+        {
+            if (deferDepth > 0)
+            {
+                pendingFills.Add(c);
+                return;
+            }
+            Fill(c, c.GetType(), c, 0);
+        }
 
         static void Fill(object target, Type type, Component owner, int depth)
         {

@@ -80,10 +80,13 @@ namespace UnityEngine
         // (kind, text) for every message: kind is "Log", "Warning" or "Error".
         public static event Action<string, string> Logged;
 
+        // Where messages are written (the host may point it at a log file, as Unity's player does).
+        public static System.IO.TextWriter Output = Console.Out;
+
         static void Write(string kind, object message)
         {
             string text = message == null ? "Null" : message.ToString();
-            Console.Out.WriteLine("[" + kind + "] " + text);
+            Output.WriteLine("[" + kind + "] " + text);
             Logged?.Invoke(kind, text);
         }
 
