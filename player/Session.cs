@@ -54,6 +54,7 @@ namespace UnityPlayer
                 case "type": return Act(() => Type(Find(path), rest ?? ""));
                 case "choose": return Act(() => Choose(Find(path), int.Parse(rest)));
                 case "send": return Act(() => Send(Find(path), rest));
+                case "js": return Act(() => Js(Find(path), rest));
                 case "key": return Act(() => Key(path));
                 case "mouse":
                     List<string> xy = Split(rest ?? "", 2);
@@ -132,6 +133,15 @@ namespace UnityPlayer
                 return;
             }
             throw new ArgumentException("no method " + words[0] + " on " + go.name);
+        }
+
+        /// <summary>The page's part: calls a function the scripts registered on the browser, with one argument.</summary>
+        public void Js(GameObject go, string nameAndArg)
+        {
+            List<string> words = Split(nameAndArg ?? "", 2);
+            Browser browser = Get<Browser>(go);
+            if (browser == null || words.Count == 0 || !browser.CallRegistered(words[0], words.Count > 1 ? words[1] : ""))
+                throw new ArgumentException("no page function " + nameAndArg + " registered on " + go.name);
         }
 
         public void Key(string name)

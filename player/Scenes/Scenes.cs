@@ -2,6 +2,8 @@ using System;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using ZenFulcrum.EmbeddedBrowser;
 
 namespace UnityPlayer
 {
@@ -16,6 +18,8 @@ namespace UnityPlayer
         {
             EngineHost.RegisterScene("MainScene", MainScene);
             EngineHost.RegisterScene("LoginRegister", LoginRegister);
+            EngineHost.RegisterScene("HomePage", HomePage);
+            EngineHost.RegisterScene("PetParadise", PetParadise);
         }
 
         #region helpers
@@ -30,6 +34,14 @@ namespace UnityPlayer
             tipPrefab.transform.Find("Text").GetComponent<UnityEngine.UI.Text>();
             Add<TipPerfabManager>(null, "TipPerfabManager").TipPerfab = tipPrefab;
             Add<OtherDontGameObject>(null, "OtherDontGameObject");
+            WindowManager window = Add<WindowManager>(new GameObject("Canvas", typeof(Canvas)), "WindowManager");
+            Hidden(window.gameObject, "Text_NowVersions");
+            GameObject about = EngineHost.NewPrefab("PCEquipmentOrVersion");
+            PCConfigManager config = about.AddComponent<PCConfigManager>();
+            about.transform.Find("Button_Equipment").GetComponent<Button>().onClick.AddListener(config.Button_Equipment);
+            about.transform.Find("Button_Version").GetComponent<Button>().onClick.AddListener(config.Button_Version);
+            about.transform.Find("Button_Close").GetComponent<Button>().onClick.AddListener(() => config.gameObject.SetActive(false));
+            window.PCEquipmentOrVersion = about;
         }
 
         /// <summary>A script on the object at path under parent (a new root when parent is null).</summary>
@@ -91,6 +103,25 @@ namespace UnityPlayer
             Hidden(root, "RegisterPanel/UserAgreement");
             root.AddComponent<LoginRegisterManager>();
             Add<PCMainManager>(null, "PCMainManager");
+        }
+    
+
+        private static void HomePage()
+        {
+            Common();
+            new GameObject("Browser", typeof(Browser));
+            GameObject root = new GameObject("HomePageManager");
+            Add<HomePagePanel>(root, "HomePagePanel");
+            Hidden(root, "HomePagePanel/TaskBox/Image_Curriculum/YesCurriculum");
+            Add<MatchPanel>(root, "MatchPanel", false);
+            root.AddComponent<HomePageManager>().IsStartWWW = true;
+        }
+
+        /// <summary>The pet house's own code is not in the first commit: an empty scene with its manager.</summary>
+        private static void PetParadise()
+        {
+            Common();
+            Add<PetParadiseManager>(null, "PetParadiseManager");
         }
     }
 }

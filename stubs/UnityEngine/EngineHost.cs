@@ -298,7 +298,8 @@ namespace UnityEngine
             }
             if (ft.IsArray)
             {
-                return Array.CreateInstance(ft.GetElementType(), 0);
+                // Unity serializes one-dimensional arrays only.
+                return ft.GetArrayRank() == 1 ? Array.CreateInstance(ft.GetElementType(), 0) : null;
             }
             if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
             {

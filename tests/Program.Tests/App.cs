@@ -56,6 +56,25 @@ namespace Program.Tests
         /// <summary>The tips on screen now.</summary>
         public string Tips => Session.Show("TipPerfabManager");
 
+        /// <summary>A user the server knows, logged in from the login panel as a person would.</summary>
+        public Server.User LogIn(string phone, string password = "secret1")
+        {
+            Session.Start(Url, "LoginRegister");
+            return LogInHere(phone, password);
+        }
+
+        /// <summary>Logs in from the login panel on screen now.</summary>
+        public Server.User LogInHere(string phone, string password = "secret1")
+        {
+            Server.User user = Store.FindPhone(phone) ?? Store.AddUser(phone, password);
+            const string login = "LoginRegisterManager/LoginPanel/Login/";
+            Run("type " + login + "InputField_Account " + phone);
+            Run("type " + login + "InputField_Password " + password);
+            Run("click " + login + "Button_Log");
+            Run("wait 0.5");
+            return user;
+        }
+
         public void Dispose()
         {
             Debug.Logged -= OnLogged;

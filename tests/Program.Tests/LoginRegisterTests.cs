@@ -128,7 +128,7 @@ namespace Program.Tests
                 LogIn(app, "13800000003", "secret3");
                 Assert.Equal("{\"phone\":\"13800000003\",\"password\":\"secret3\",\"deviceType\":\"3\"}", PlayerPrefs.GetString("userInfo"));
                 Assert.Equal(app.Store.FindPhone("13800000003").Token, LoginConfig.userInfo.token);
-                Assert.Contains(app.Errors, e => e.Contains("HomePage"));
+                Assert.Equal("HomePage", app.Scene);
             }
         }
 
@@ -141,6 +141,7 @@ namespace Program.Tests
                 LogIn(app, "13800000004", "secret4");
                 string firstToken = LoginConfig.userInfo.token;
                 app.Restart("LoginRegister");
+                Assert.Equal("HomePage", app.Scene);
                 Assert.NotEqual(firstToken, LoginConfig.userInfo.token);
                 Assert.Equal(app.Store.FindPhone("13800000004").Token, LoginConfig.userInfo.token);
             }
