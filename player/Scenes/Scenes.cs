@@ -20,6 +20,7 @@ namespace UnityPlayer
             EngineHost.RegisterScene("LoginRegister", LoginRegister);
             EngineHost.RegisterScene("HomePage", HomePage);
             EngineHost.RegisterScene("PetParadise", PetParadise);
+            RegisterLessons();
         }
 
         #region helpers
@@ -38,9 +39,9 @@ namespace UnityPlayer
             Hidden(window.gameObject, "Text_NowVersions");
             GameObject about = EngineHost.NewPrefab("PCEquipmentOrVersion");
             PCConfigManager config = about.AddComponent<PCConfigManager>();
-            about.transform.Find("Button_Equipment").GetComponent<Button>().onClick.AddListener(config.Button_Equipment);
-            about.transform.Find("Button_Version").GetComponent<Button>().onClick.AddListener(config.Button_Version);
-            about.transform.Find("Button_Close").GetComponent<Button>().onClick.AddListener(() => config.gameObject.SetActive(false));
+            Wire(config, "Button_Equipment", config.Button_Equipment);
+            Wire(config, "Button_Version", config.Button_Version);
+            Wire(config, "Button_Close", () => config.gameObject.SetActive(false));
             window.PCEquipmentOrVersion = about;
         }
 

@@ -332,8 +332,13 @@ namespace UnityEngine
             return o;
         }
 
+        // The child of that name the builder already made, else a new one.
         static GameObject Child(Component owner, string name)
         {
+            foreach (Transform t in owner.transform)
+            {
+                if (t.name == name) return t.gameObject;
+            }
             var go = new GameObject(name, true);
             go.transform.SetParent(owner.transform, false);
             return go;
