@@ -23,7 +23,7 @@ namespace UnityPlayer
             Debug.Logged += (kind, text) => { if (kind == "Error") Console.WriteLine("[Error] " + text); };
             Session session = new Session();
             session.Start(server, scene);
-            Console.WriteLine("commands: show [PATH] | click PATH | type PATH TEXT | choose PATH N | key NAME | mouse X Y [down|up] | send PATH METHOD [ARG] | js PATH NAME [ARG] | wait SECONDS | scene | quit");
+            Console.WriteLine("commands: show [PATH] | click PATH | type PATH TEXT | choose PATH N | key NAME | mouse X Y [down|up] | send PATH METHOD [ARG] | js PATH NAME [ARG] | pick [FILE] | wait SECONDS | scene | quit");
             string line;
             while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
             {

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -13,8 +15,8 @@ namespace UnityPlayer
 {
     /// <summary>
     /// Does the Unity player's part: settings, scene builders, frame loop, and the typed commands
-    /// (show, click, type, choose, key, mouse, send, wait, scene, quit). The start program and the
-    /// tests both drive the app through this class.
+    /// (show, click, type, choose, key, mouse, send, js, pick, wait, scene, quit). The start program
+    /// and the tests both drive the app through this class.
     /// </summary>
     public class Session
     {
@@ -55,6 +57,7 @@ namespace UnityPlayer
                 case "choose": return Act(() => Choose(Find(path), int.Parse(rest)));
                 case "send": return Act(() => Send(Find(path), rest));
                 case "js": return Act(() => Js(Find(path), rest));
+                case "pick": return Pick(path);
                 case "key": return Act(() => Key(path));
                 case "mouse":
                     List<string> xy = Split(rest ?? "", 2);
@@ -144,6 +147,17 @@ namespace UnityPlayer
                 throw new ArgumentException("no page function " + nameAndArg + " registered on " + go.name);
         }
 
+        /// <summary>The file the next open-file dialog answers with (the Comdlg32 stand-in); none: the person cancels it.</summary>
+        public string Pick(string file)
+        {
+            if (file != null && !File.Exists(file)) return "no file " + file;
+            SetChosenFile(file == null ? null : Path.GetFullPath(file));
+            return "";
+        }
+
+        [DllImport("Comdlg32.dll")]
+        private static extern void SetChosenFile(string path);
+
         public void Key(string name)
         {
             KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
@@ -169,7 +183,12 @@ namespace UnityPlayer
             Transform current = Roots().FirstOrDefault(t => t.name == steps[0]);
             for (int i = 1; current != null && i < steps.Length; i++)
             {
-                current = Children(current).FirstOrDefault(t => t.name == steps[i]);
+                // "NAME#N": the N-th active child of that name, for copies that share one.
+                string name = steps[i];
+                int hash = name.LastIndexOf('#'), n;
+                if (hash <= 0 || !int.TryParse(name.Substring(hash + 1), out n)) n = 1;
+                else name = name.Substring(0, hash);
+                current = Children(current).Where(t => t.name == name).Skip(n - 1).FirstOrDefault();
             }
             if (current == null) throw new ArgumentException("no active object at " + path);
             return current.gameObject;

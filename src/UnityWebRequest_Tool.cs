@@ -219,7 +219,6 @@ public class UnityWebRequest_Tool
                 // This call is synchronous, so the frame stalls until the upload finishes.
                 HttpWebResponse response = FormUpload.MultipartFormDataPost(host, formBoundary, dic);
                 new System.IO.StreamReader(response.GetResponseStream()).ReadToEnd();
-                response.Close();
 
                 // Any 2xx status counts as success.
                 if (response.StatusCode >= System.Net.HttpStatusCode.OK && response.StatusCode <= (System.Net.HttpStatusCode)299)
@@ -230,6 +229,7 @@ public class UnityWebRequest_Tool
                 {
                     httpCallBack.Failed("上传图片请求失败");
                 }
+                response.Close();
             }
         }
     }

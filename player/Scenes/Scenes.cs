@@ -20,8 +20,35 @@ namespace UnityPlayer
             EngineHost.RegisterScene("LoginRegister", LoginRegister);
             EngineHost.RegisterScene("HomePage", HomePage);
             EngineHost.RegisterScene("PetParadise", PetParadise);
+            RegisterArchives();
             RegisterLessons();
+            RegisterKitGames();
+            RegisterIssue8Games();
+            RegisterIssue9Games();
+            RegisterIssue10Games();
+            RegisterIssue11Games();
+            RegisterIssue12Games();
+            RegisterIssue12bGames();
+            RegisterIssue13Games();
+            RegisterIssue13bGames();
+            RegisterIssue14Games();
+            RegisterIssue15Games();
+            RegisterIssue16Games();
         }
+
+        // The game scenes' builders, one file per group of games.
+        static partial void RegisterKitGames();
+        static partial void RegisterIssue8Games();
+        static partial void RegisterIssue9Games();
+        static partial void RegisterIssue10Games();
+        static partial void RegisterIssue11Games();
+        static partial void RegisterIssue12Games();
+        static partial void RegisterIssue12bGames();
+        static partial void RegisterIssue13Games();
+        static partial void RegisterIssue13bGames();
+        static partial void RegisterIssue14Games();
+        static partial void RegisterIssue15Games();
+        static partial void RegisterIssue16Games();
 
         #region helpers
         /// <summary>The objects every scene has: camera, event system, the tip manager with its prefab, the clean-up object.</summary>
@@ -114,7 +141,7 @@ namespace UnityPlayer
             GameObject root = new GameObject("HomePageManager");
             Add<HomePagePanel>(root, "HomePagePanel");
             Hidden(root, "HomePagePanel/TaskBox/Image_Curriculum/YesCurriculum");
-            Add<MatchPanel>(root, "MatchPanel", false);
+            MatchForm(Add<MatchPanel>(root, "MatchPanel", false).gameObject);
             root.AddComponent<HomePageManager>().IsStartWWW = true;
         }
 

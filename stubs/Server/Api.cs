@@ -189,7 +189,7 @@ namespace Server
                 {
                     string policy = V(f, "policy");
                     if (V(f, "OSSAccessKeyId") != Store.AccessId || !store.Policies.TryGetValue(policy, out Upload up)
-                        || V(f, "Signature") != store.Sign(policy) || V(f, "key") != up.Key || up.Expiry < DateTime.UtcNow || file == null)
+                        || V(f, "Signature") != store.Sign(policy) || V(f, "key") != up.Key || up.Expiry < DateTime.UtcNow || file == null || file.Length > 10485760)
                         return Results.StatusCode(403);
                     store.Policies.Remove(policy);
                     using var bytes = new MemoryStream();

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Events: runtime listener lists with 0 and 1 arguments.
+// Stand-in for Unity's UnityEngine.Events: listener lists with 0 and 1 arguments (editor-wired ones first).
 using System;
 using System.Collections.Generic;
 
@@ -10,16 +10,21 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         internal List<Delegate> listeners = new List<Delegate>();
+        // The first ones, added while a scene builder runs, stand for the handlers wired in the editor:
+        // Unity calls those first, and Instantiate copies only those.
+        internal int persistent;
 
+        // As in Unity, only the listeners added at run time go; the editor-wired ones stay.
         public void RemoveAllListeners()
         {
-            listeners.Clear();
+            listeners.RemoveRange(persistent, listeners.Count - persistent);
         }
 
         internal UnityEventBase CloneEvent()
         {
             UnityEventBase copy = (UnityEventBase)Activator.CreateInstance(GetType(), true);
-            copy.listeners = new List<Delegate>(listeners);
+            copy.listeners = listeners.GetRange(0, persistent);
+            copy.persistent = persistent;
             return copy;
         }
 
@@ -27,13 +32,16 @@ namespace UnityEngine.Events
         {
             if (d != null)
             {
-                listeners.Add(d);
+                listeners.Insert(EngineHost.IsBuilding ? persistent++ : listeners.Count, d);
             }
         }
 
         internal void Remove(Delegate d)
         {
-            listeners.RemoveAll(x => x.Equals(d));
+            for (int i = listeners.Count - 1; i >= persistent; i--)
+            {
+                if (listeners[i].Equals(d)) listeners.RemoveAt(i);
+            }
         }
 
         // Listeners run over a snapshot; one that throws is logged and the rest still run.

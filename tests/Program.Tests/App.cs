@@ -30,7 +30,12 @@ namespace Program.Tests
             server = ServerApp.Build(new[] { "--urls", Url }, Store);
             server.StartAsync().Wait();
             if (!keepPrefs) PlayerPrefs.DeleteAll();
+            // What a new process starts with: the statics the scripts keep across scene loads.
             LoginConfig.IsSelf = true;
+            GameControlPanel.CurIndex = -1;
+            GameControlPanel.CurTime = -1;
+            UGUICommonControl.IsMain = true;
+            File.Delete(ResourceConst.EnvironmentPath.MyTxtByFileStream);
             Debug.Logged += OnLogged;
             if (scene != null) Session.Start(Url, scene);
         }
@@ -56,6 +61,15 @@ namespace Program.Tests
         /// <summary>The tips on screen now.</summary>
         public string Tips => Session.Show("TipPerfabManager");
 
+        /// <summary>A small picture file for the file dialog: a PNG header of width x height, named NAME.png.</summary>
+        public static string Photo(string name, int width = 4, int height = 3)
+        {
+            Directory.CreateDirectory("photos");
+            string path = Path.GetFullPath(Path.Combine("photos", name + ".png"));
+            File.WriteAllBytes(path, new byte[] { 0x89, 0x50, 0x4E, 0x47, 13, 10, 26, 10, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52, 0, 0, 0, (byte)width, 0, 0, 0, (byte)height, 8, 2, 0, 0, 0 });
+            return path;
+        }
+
         /// <summary>A user the server knows, logged in from the login panel as a person would.</summary>
         public Server.User LogIn(string phone, string password = "secret1")
         {
@@ -71,6 +85,28 @@ namespace Program.Tests
             Run("type " + login + "InputField_Account " + phone);
             Run("type " + login + "InputField_Password " + password);
             Run("click " + login + "Button_Log");
+            Run("wait 0.5");
+            return user;
+        }
+
+        /// <summary>
+        /// The way every game is tried: a user that this test made paid (its own call into the
+        /// store) with a plan whose lesson is the game scene, logged in, today's training started
+        /// from the curriculum; returns in the game's scene.
+        /// </summary>
+        public Server.User OpenLesson(string gameName, string phone = "13400000000", string difficulty = "1")
+        {
+            System.Text.Json.Nodes.JsonNode lesson = Store.Plan["rounds"][0][1].DeepClone();
+            lesson["gameName"] = gameName;
+            lesson["courseName"] = gameName;
+            lesson["gameDifficutly"] = difficulty;
+            Store.Plan["rounds"] = new System.Text.Json.Nodes.JsonArray(new System.Text.Json.Nodes.JsonArray(lesson));
+            Server.User user = Store.FindPhone(phone) ?? Store.AddUser(phone, "secret1");
+            Store.SetPaid(phone);
+            LogIn(phone);
+            Run("click HomePageManager/HomePagePanel/TaskBox/Image_Curriculum/YesCurriculum/Button_yesCurriculum");
+            Run("click CurriculumManager/CurriculumPanel/ScrollView/Viewport/Content/DemoCell(Clone)/Rounds/1/play");
+            Run("click CurriculumManager/CurriculumPanel/TipError/Tip/Button_StartTrian");
             Run("wait 0.5");
             return user;
         }
