@@ -139,6 +139,7 @@ public class Alphabet_WritingHandler : MonoBehaviour {
 				clickBeganOrMovedOutOfLetterArea = true;
 				EndTouchLetterHandle ();
 				clickStarted = false;
+				clickBeganOrMovedOutOfLetterArea = false;
 				return;
 			}
 			currentPosition = touchPos;

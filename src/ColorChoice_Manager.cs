@@ -29,8 +29,8 @@ public class ColorChoice_Manager : MonoSingleton<ColorChoice_Manager>
 
     private List<AudioClip> TrueAudioClips;
     private List<AudioClip> FlaseAudioClips;
-    private AudioClip WinAudioClips;
-    private AudioClip LoseAudioClips;
+    private List<AudioClip> WinAudioClips = new List<AudioClip>();
+    private List<AudioClip> LoseAudioClips = new List<AudioClip>();
 
     private void Start()
     {
@@ -54,9 +54,9 @@ public class ColorChoice_Manager : MonoSingleton<ColorChoice_Manager>
         FlaseAudioClips = new List<AudioClip>();
         StartCoroutine(StreamingAssets_Tool.LoadAudioClip(chucker, FlaseAudioClips));
 
-        StartCoroutine(StreamingAssets_Tool.LoadAudioClip("Win", WinAudioClips));
+        StartCoroutine(StreamingAssets_Tool.LoadAudioClip(new List<string> { path + "Win" }, WinAudioClips));
 
-        StartCoroutine(StreamingAssets_Tool.LoadAudioClip("Lose", LoseAudioClips));
+        StartCoroutine(StreamingAssets_Tool.LoadAudioClip(new List<string> { path + "Lose" }, LoseAudioClips));
 
     }
     bool isStartGame = false;
@@ -190,7 +190,7 @@ public class ColorChoice_Manager : MonoSingleton<ColorChoice_Manager>
             gameObject.SetActive(false);
             // The end score reported is always 0 on a loss, not the negative value.
             FGUI.GameEnd(1, 0, -1);
-            AudioSource.PlayClipAtPoint(LoseAudioClips, Camera.main.transform.position);
+            AudioSource.PlayClipAtPoint(LoseAudioClips[0], Camera.main.transform.position);
         }
         FGUI.SetGameValue(0, Score.ToString(), false);
         Refresh();
@@ -214,7 +214,7 @@ public class ColorChoice_Manager : MonoSingleton<ColorChoice_Manager>
             isStartGame = false;
             gameObject.SetActive(false);
             FGUI.GameEnd(2, Score,-1);
-            AudioSource.PlayClipAtPoint(WinAudioClips, Camera.main.transform.position);
+            AudioSource.PlayClipAtPoint(WinAudioClips[0], Camera.main.transform.position);
             return;
         }
 

@@ -409,8 +409,9 @@ public class Two_GameManager : MonoSingleton<Two_GameManager>
     /// </summary>
     private void InitPosition()
     {
-        // A tile is spawned only while the last check found an empty cell and the game is not
-        // marked failed.
+        // A tile is spawned while a cell is free (a move may have freed one on a full board) and
+        // the game is not marked failed.
+        foreach (GameObject cell in gameLIst) isNull |= cell == null;
         if (isNull && !IsFail)
         {
             int x = 0, y = 0;

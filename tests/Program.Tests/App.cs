@@ -35,7 +35,6 @@ namespace Program.Tests
             GameControlPanel.CurIndex = -1;
             GameControlPanel.CurTime = -1;
             UGUICommonControl.IsMain = true;
-            File.Delete(ResourceConst.EnvironmentPath.MyTxtByFileStream);
             Debug.Logged += OnLogged;
             if (scene != null) Session.Start(Url, scene);
         }
