@@ -69,7 +69,7 @@ public class Helicopter_MainPanel: UIMainBase
         Helicopter_SoundManager.Instance.readygo.Play();
         Helicopter_PlayerController.Instance.SetUp();
         Helicopter_HGameController.Instance.helicopteCanTouch = true;
-        Helicopter_UIManager.Instance.Init(levelIndex + 1, skinsindex);
+        Helicopter_UIManager.Instance.Init(skinsindex, levelIndex + 1);
         this.gameObject.SetActive(false);
     }
 }

@@ -182,7 +182,7 @@ public class Helicopter_UIManager : MonoSingleton<Helicopter_UIManager>
                 PlayerPrefs.SetFloat("Helicopter_coin", currentCoin);
                 armorLvl += 1;
                 PlayerPrefs.SetInt("armorLvl", armorLvl);
-                armorTrail[armorLvl - 2].sprite = upgradedSpr;
+                armorTrail[armorLvl - 1].sprite = upgradedSpr;
             }
         }
     }
@@ -206,8 +206,8 @@ public class Helicopter_UIManager : MonoSingleton<Helicopter_UIManager>
                 currentCoin -= amount;
                 PlayerPrefs.SetFloat("Helicopter_coin", currentCoin);
 
-                mainGunTrail[playerGunLvl - 1].sprite = upgradedSpr;
-                mainGunTrail[playerGunLvl - 1].SetNativeSize();
+                mainGunTrail[playerGunLvl].sprite = upgradedSpr;
+                mainGunTrail[playerGunLvl].SetNativeSize();
                 playerGunLvl += 1;
                 PlayerPrefs.SetInt("playerGunLvl", playerGunLvl);
             }
