@@ -98,12 +98,13 @@ public class BrainGamesFlashingNumbersInterfacePlaceholder : MonoBehaviour
 	}
 	/// <summary>
 	/// StopWork halts the flashing. notShowNumber is left true, so if the timer were resumed it
-	/// would start with a blank gap, not a number.
+	/// would start with a blank gap, not a number; the next sequence starts from operand 0 again.
 	/// </summary>
 	public void StopWork()
 	{
 		notShowNumber = true;
 		timer = 0;
+		i_curentValue = 0;
 		doTimer = false;
 	}
 

@@ -100,10 +100,10 @@ public class BrainGamesChoose2SymbolsTaskCreator
             case "x":
                 {
                     // Keeps the multiplier small when it is above 10, by redrawing it from the
-                    // helper's 0 to 10 range.
+                    // helper's 1 to 10 range.
                     if (secondOperand > 10)
                     {
-                        secondOperand = secondaryFunctions.CreateRandomNumbersRange(1, 0, 10, true)[0];
+                        secondOperand = secondaryFunctions.CreateRandomNumbersRange(1, 1, 10, true)[0];
                     }
                     bufferCorrectResult1 = firstOperand * secondOperand;
                 }

@@ -53,7 +53,7 @@ public class BrainGamesChooseANumberTaskCreator
 
         int randomOperator = 0;
 
-        randomOperator = secondaryFunctions.CreateRandomNumbers(1, operatorsArray.Length - 1, true)[0];
+        randomOperator = secondaryFunctions.CreateRandomNumbers(1, operatorsArray.Length, true)[0];
 
         // The helper's draw is 1-based, so 1 is subtracted to index the array.
         currentOperatorCode = operatorsArray[randomOperator - 1];
@@ -93,7 +93,8 @@ public class BrainGamesChooseANumberTaskCreator
 
             case "/":
                 {
-                    // Here division is truncated and not built backwards, so 7 / 2 gives 3.
+                    // Not built backwards: the dividend is cut down to a multiple of the divisor,
+                    // so 7 and 2 give 6 / 2 = 3 and the hidden operand is the only answer.
                     if (firstOperand < secondOperand)
                     {
                         int oldFirstOperand = firstOperand;
@@ -101,6 +102,7 @@ public class BrainGamesChooseANumberTaskCreator
                         firstOperand = secondOperand;
                         secondOperand = oldFirstOperand;
                     }
+                    firstOperand -= firstOperand % secondOperand;
                     correctResult = firstOperand / secondOperand;
                     currentOperatorCode = 4;
                 }

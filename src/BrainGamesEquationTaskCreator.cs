@@ -51,7 +51,7 @@ public class BrainGamesEquationTaskCreator
 
         // The draw is 1-based and indexes operatorsArray with -1, so at least one operator flag
         // must be enabled.
-        randomOperator = secondaryFunctions.CreateRandomNumbers(1, operatorsArray.Length - 1, true)[0];
+        randomOperator = secondaryFunctions.CreateRandomNumbers(1, operatorsArray.Length, true)[0];
 
         currentOperatorCode = operatorsArray[randomOperator - 1];
 

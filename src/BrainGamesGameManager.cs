@@ -440,6 +440,7 @@ public class BrainGamesGameManager : MonoBehaviour
 
         playerDataManager.numberCorrectAnswersForWholeLevel = 0;
         playerDataManager.numberWrongAnswersForWholeLevel = 0;
+        playerDataManager.currentScoreLevel = 5;
 
         isTraining = true;
 
@@ -1428,7 +1429,7 @@ public class BrainGamesGameManager : MonoBehaviour
     {
         int fxEnable = PlayerPrefs.GetInt("fxEnable", 1);
         int musicEnable = PlayerPrefs.GetInt("musicEnable", 1);
-        soundManager.musicEnable = true;
-        soundManager.fxEnable = true;
+        soundManager.musicEnable = musicEnable == 1;
+        soundManager.fxEnable = fxEnable == 1;
     }
 }

@@ -100,8 +100,8 @@ public class BrainGamesMinAndMaxTaskCreator  {
 			numbers [numbers.Length - 1] = biggestNumber;
 			// The two middle slots are refilled with values up to biggestNumber, one each, drawn
 			// independently, so they may repeat.
-			numbers [1] = secondaryFunctions.CreateRandomNumbersRange (1, biggestNumber + 1, littleNumbers - 1, false) [0];
-			numbers [2] = secondaryFunctions.CreateRandomNumbersRange (1, biggestNumber + 1, littleNumbers - 1, false) [0];
+			numbers [1] = secondaryFunctions.CreateRandomNumbersRange (1, littleNumbers, biggestNumber, false) [0];
+			numbers [2] = secondaryFunctions.CreateRandomNumbersRange (1, littleNumbers, biggestNumber, false) [0];
 			break;
 
 		case 4:
@@ -117,8 +117,8 @@ public class BrainGamesMinAndMaxTaskCreator  {
 			biggestNumber = tempResult;
 			numbers [0] = littleNumbers;
 			numbers [numbers.Length - 1] = biggestNumber;
-			numbers [1] = secondaryFunctions.CreateRandomNumbersRange (1, biggestNumber + 1, littleNumbers - 1, false) [0];
-			numbers [2] = secondaryFunctions.CreateRandomNumbersRange (1, biggestNumber + 1, littleNumbers - 1, false) [0];
+			numbers [1] = secondaryFunctions.CreateRandomNumbersRange (1, littleNumbers, biggestNumber, false) [0];
+			numbers [2] = secondaryFunctions.CreateRandomNumbersRange (1, littleNumbers, biggestNumber, false) [0];
 			break;
 
 		default:

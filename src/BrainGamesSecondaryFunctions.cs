@@ -229,10 +229,10 @@ public class BrainGamesSecondaryFunctions {
 
 	internal int[] CreateRandomNumbersForWrongAnswer(int numberOfValues, int maxValue, int notRepeatValue) {
 
-		// A correct answer above the operand limit means a product, so the limit is squared to
-		// keep the range around it.
+		// A correct answer above the operand limit means a product, so the limit is squared (or,
+		// for a larger product, raised above the answer) to keep the range around it.
 		if (notRepeatValue > maxValue) {
-			maxValue = maxValue * maxValue;
+			maxValue = Mathf.Max (maxValue * maxValue, notRepeatValue + 9);
 		}
 
 		int[] equalIntArray;

@@ -338,7 +338,7 @@ public class BrainGamesThreeNumbersTaskCreator : MonoBehaviour {
 
 				break;
 			case "-":
-				if (secondOperand > firstOperand) {
+				if (secondOperand >= firstOperand) {
 					// The subtrahend is redrawn below firstOperand; firstOperand is always at
 					// least 5, so the range is never empty.
 					secondOperand = Mathf.FloorToInt (Random.Range (1, firstOperand));
