@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Listeners without arguments, registered per EventDefine; Broadcast calls every listener of an
-/// event in the order they were added.
+/// Listeners without arguments, registered per EventDefine.
 /// </summary>
 public static class EventCenter
 {
@@ -27,15 +26,6 @@ public static class EventCenter
             {
                 m_EventTable.Remove(eventType);
             }
-        }
-    }
-
-    public static void Broadcast(EventDefine eventType)
-    {
-        Action callBack;
-        if (m_EventTable.TryGetValue(eventType, out callBack))
-        {
-            callBack();
         }
     }
 }

@@ -216,8 +216,9 @@ public class MysteryCircle_GameController : MonoBehaviour
         // Level's tutorial state is reset on every reset, so a normal game after the tutorial does
         // not go on with tutorial rows.
         Level.ResetTutorial();            //MysteryCircle_Leveling内にあるResetTutorialメソッドを実行
-        // When now is false, the caller has to start a board itself, as DoTutorial does.
-        if (now) StartCoroutine(StartHurdleUpdate());
+        // When now is false, the caller has to start a board itself, as DoTutorial does. StartGame
+        // runs the tutorial rows on the first play (the kit's start button comes through here).
+        if (now) StartGame();
     }
 
     public void ReStart()
