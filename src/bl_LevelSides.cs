@@ -1,11 +1,7 @@
 /// <summary>
-/// A side of a level. bl_SidesInfo pairs the side the level is on with its opposite side.
+/// A side of a level. bl_SidesInfo pairs the side the level is on with its opposite side; the
+/// sides themselves are not in the first commit and no code reads them.
 /// </summary>
-[System.Serializable]
 public enum bl_LevelSides
 {
-    Up,
-    Down,
-    Left,
-    Right
 }

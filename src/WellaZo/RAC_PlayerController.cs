@@ -4,18 +4,10 @@ namespace WellaZo
 {
     /// <summary>
     /// The racing game's player. PlayerDied is raised when the player dies, so listeners such as
-    /// RAC_ScreenshotSharer can react.
+    /// RAC_ScreenshotSharer can react; the code that raises it is not in the first commit.
     /// </summary>
     public class RAC_PlayerController : MonoBehaviour
     {
         public static event Action PlayerDied;
-
-        public void Die()
-        {
-            if (PlayerDied != null)
-            {
-                PlayerDied();
-            }
-        }
     }
 }

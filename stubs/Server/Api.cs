@@ -18,7 +18,12 @@ namespace Server
 
         public static WebApplication Build(string[] args, Store store)
         {
-            var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
+            // No settings file is watched for changes (each watcher takes one of the machine's inotify instances).
+            var builder = WebApplication.CreateBuilder(new WebApplicationOptions
+            {
+                Args = args.Append("--hostBuilder:reloadConfigOnChange=false").ToArray(),
+                ContentRootPath = AppContext.BaseDirectory,
+            });
             builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
             var app = builder.Build();
             if (string.IsNullOrEmpty(app.Configuration["urls"]))
