@@ -90,9 +90,11 @@ namespace UnityPlayer
         {
             Button button = Get<Button>(go);
             Toggle toggle = Get<Toggle>(go);
+            // The pressed button or toggle becomes the event system's selection, as Unity's Selectable does on pointer down.
+            if ((button != null || toggle != null) && EventSystem.current != null) EventSystem.current.SetSelectedGameObject(go);
             if (button != null)
             {
-                if (!button.interactable) throw new ArgumentException(go.name + " is not interactable");
+                if (!button.interactable || !button.enabled) throw new ArgumentException(go.name + " is not interactable");
                 button.onClick.Invoke();
             }
             else if (toggle != null)
@@ -254,7 +256,7 @@ namespace UnityPlayer
             SpriteRenderer sprite = Get<SpriteRenderer>(go);
             if (sprite != null && sprite.sprite != null) yield return "<" + sprite.sprite.name + ">";
             Button button = Get<Button>(go);
-            if (button != null) yield return button.interactable ? "[button]" : "[button, off]";
+            if (button != null) yield return button.interactable && button.enabled ? "[button]" : "[button, off]";
             Browser browser = Get<Browser>(go);
             if (browser != null && browser.LastCall != null) yield return "[browser " + browser.LastCall + "]";
         }

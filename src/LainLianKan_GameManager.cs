@@ -68,8 +68,7 @@ public class LainLianKan_GameManager : MonoSingleton<LainLianKan_GameManager>
     /// </summary>
     public void SoundMusic(string name)
     {
-        audioSource.clip = ResourceManager.GetInstance().loadAudioClip(ResourceConst.StreamingAssetsPath.SOUDMUSIC + name);
-        audioSource.Play();
+        StartCoroutine(StreamingAssets_Tool.LoadAudioClip(ResourceConst.StreamingAssetsPath.SOUDMUSIC + name, audioSource));
     }
     /// <summary>
     /// 游戏初始化

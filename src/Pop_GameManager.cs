@@ -440,6 +440,7 @@ public class Pop_GameManager : MonoSingleton<Pop_GameManager>
         {
             if (sweets[x, 0].Type == SweetsType.EMPTY)
             {
+                Destroy(sweets[x, 0].gameObject);
                 GameObject sweet = (GameObject)Instantiate(sweetPrefabDic[SweetsType.NORMAL], CorrectPositon(x, -1), Quaternion.identity, transform);
                 sweet.SetActive(true);
                 sweets[x, 0] = sweet.GetComponent<Pop_GameSweet>();
@@ -579,7 +580,7 @@ public class Pop_GameManager : MonoSingleton<Pop_GameManager>
     /// </summary>
     public void ReleaseSweet()
     {
-        if (gameOver || needFill || Time.timeScale == 0)
+        if (gameOver || needFill || Time.timeScale == 0 || pressedSweet == null || enteredSweet == null)
             return;
         if (IsFriend(pressedSweet, enteredSweet))
         {
@@ -995,7 +996,7 @@ public class Pop_GameManager : MonoSingleton<Pop_GameManager>
                         }
                         if (type != SweetsType.COUNT)
                         {
-                            Destroy(sweets[sweetX, sweetY]);
+                            Destroy(sweets[sweetX, sweetY].gameObject);
                             Pop_GameSweet newSweet = CreateNewSweet(sweetX, sweetY, type);
                             if (type == SweetsType.ROW_CLEAR || type == SweetsType.COLUMN_CLEAR && newSweet.CanColor() && matchingSweets[0].CanColor())
                             {

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.EventSystems: the current event system, event data and pointer handler interfaces.
+// Stand-in for Unity's UnityEngine.EventSystems: the current event system, event data, pointer handler interfaces, the event trigger and the 2-D raycaster.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -73,6 +73,51 @@ namespace UnityEngine.EventSystems
     public interface IPointerExitHandler : IEventSystemHandler
     {
         void OnPointerExit(PointerEventData eventData);
+    }
+
+    public interface IDragHandler : IEventSystemHandler
+    {
+        void OnDrag(PointerEventData eventData);
+    }
+
+    // On the camera: pointer events reach objects with 2-D colliders (Physics2D.DispatchMouseEvents sends them).
+    public class Physics2DRaycaster : UIBehaviour
+    {
+    }
+
+    public enum EventTriggerType { PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4, Drag = 5 }
+
+    // The editor-wired entries: each event calls the handlers of its entries with the event data.
+    public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IDragHandler
+    {
+        [System.Serializable]
+        public class TriggerEvent : UnityEngine.Events.UnityEvent<BaseEventData>
+        {
+        }
+
+        [System.Serializable]
+        public class Entry
+        {
+            public EventTriggerType eventID = EventTriggerType.PointerClick;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+
+        public List<Entry> triggers = new List<Entry>();
+
+        void Execute(EventTriggerType id, BaseEventData data)
+        {
+            foreach (Entry entry in triggers)
+            {
+                if (entry.eventID == id)
+                {
+                    entry.callback.Invoke(data);
+                }
+            }
+        }
+
+        public virtual void OnPointerDown(PointerEventData eventData) => Execute(EventTriggerType.PointerDown, eventData);
+        public virtual void OnPointerUp(PointerEventData eventData) => Execute(EventTriggerType.PointerUp, eventData);
+        public virtual void OnDrag(PointerEventData eventData) => Execute(EventTriggerType.Drag, eventData);
     }
 
     public abstract class AbstractEventData

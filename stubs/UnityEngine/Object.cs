@@ -240,7 +240,7 @@ namespace UnityEngine
                 || (t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly);
         }
 
-        // depth > 0: also copies [Serializable] plain objects, as Unity's serializer does.
+        // depth > 0 (or an engine one, as an event trigger's entry): also copies [Serializable] plain objects, as Unity's serializer does.
         static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
         {
             switch (v)
@@ -278,7 +278,7 @@ namespace UnityEngine
                 Type from = ga.Length == 2 ? typeof(IDictionary<,>).MakeGenericType(ga) : typeof(IEnumerable<>).MakeGenericType(ga);
                 return t.GetConstructor(new[] { from }).Invoke(new[] { v });
             }
-            if (depth > 0 && depth < 8 && t.IsClass && t != typeof(string) && t.IsDefined(typeof(SerializableAttribute)) && !typeof(Delegate).IsAssignableFrom(t))
+            if ((depth > 0 || IsEngineType(t)) && depth < 8 && t.IsClass && t != typeof(string) && t.IsDefined(typeof(SerializableAttribute)) && !typeof(Delegate).IsAssignableFrom(t))
             {
                 object copy = Activator.CreateInstance(t, true);
                 for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
@@ -293,12 +293,25 @@ namespace UnityEngine
             return v;
         }
 
-        // A listener whose target is inside the copied tree calls the copy.
+        // A listener whose target is inside the copied tree calls the copy; so does one wired with an argument
+        // (a closure over objects of the tree), as Unity retargets a persistent call with its argument.
         static Delegate Repoint(Delegate d, Dictionary<Object, Object> map)
         {
             if (d.Target is Object o && map.TryGetValue(o, out Object m) && d.GetInvocationList().Length == 1)
             {
                 return Delegate.CreateDelegate(d.GetType(), m, d.Method);
+            }
+            if (d.Target != null && !(d.Target is Object) && d.Target.GetType().IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false))
+            {
+                object closure = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(d.Target, null);
+                foreach (FieldInfo f in closure.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (f.GetValue(closure) is Object fo && map.TryGetValue(fo, out Object fm))
+                    {
+                        f.SetValue(closure, fm);
+                    }
+                }
+                return Delegate.CreateDelegate(d.GetType(), closure, d.Method);
             }
             return d;
         }

@@ -1,4 +1,5 @@
-// Stand-in for Unity's 2-D physics (plain: bodies move by velocity, gravity and impulses; no solver), the 3-D trigger colliders and OnMouse* dispatch.
+// Stand-in for Unity's 2-D physics (plain: bodies move by velocity, gravity and impulses; no solver), the 3-D trigger colliders and OnMouse* dispatch
+// (and the pointer events a Physics2DRaycaster gives).
 using System;
 using System.Collections.Generic;
 
@@ -153,10 +154,18 @@ namespace UnityEngine
         }
     }
 
+    // Only the bounciness acts: a dynamic body pushed out of another collider keeps that part of its speed into it, turned round.
+    public class PhysicsMaterial2D : Object
+    {
+        public float bounciness { get; set; }
+        public float friction { get; set; } = 0.4f;
+    }
+
     public class Collider2D : Behaviour
     {
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
+        public PhysicsMaterial2D sharedMaterial { get; set; }
 
         public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
 
@@ -253,6 +262,9 @@ namespace UnityEngine
         static Dictionary<(Collider2D, Collider2D), bool> contacts = new Dictionary<(Collider2D, Collider2D), bool>();
         static Dictionary<(Collider, Collider), bool> contacts3D = new Dictionary<(Collider, Collider), bool>();
         static GameObject pressed;
+        static GameObject hovered;
+        static GameObject pointerPressed;
+        static Vector3 pointerAt;
 
         // Box (r < 0) or circle (r >= 0), axis-aligned, in world units.
         internal readonly struct Shape
@@ -411,7 +423,9 @@ namespace UnityEngine
                         float into = Vector2.Dot(body.velocity, away);
                         if (into < 0f)
                         {
-                            body.velocity -= away * into;
+                            // The two bouncinesses combine as their maximum (Box2D's rule).
+                            float bounce = Math.Max(a.sharedMaterial != null ? a.sharedMaterial.bounciness : 0f, b.sharedMaterial != null ? b.sharedMaterial.bounciness : 0f);
+                            body.velocity -= away * into * (1f + bounce);
                         }
                     }
                 }
@@ -480,6 +494,8 @@ namespace UnityEngine
             contacts.Clear();
             contacts3D.Clear();
             pressed = null;
+            pointerPressed = null;
+            gravity = new Vector2(0f, -9.81f);   // a new start has the project's gravity again
         }
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
@@ -573,7 +589,7 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        // OnMouseDown / OnMouseDrag / OnMouseUp(AsButton) for the collider under the mouse: 2-D first (highest
+        // OnMouseEnter / OnMouseDown / OnMouseDrag / OnMouseUp(AsButton) for the collider under the mouse: 2-D first (highest
         // sorting order, then nearest the camera), else 3-D (nearest the camera).
         internal static void DispatchMouseEvents()
         {
@@ -615,6 +631,15 @@ namespace UnityEngine
                     }
                 }
             }
+            // OnMouseEnter when the mouse comes over another collider (held button or not).
+            if (hit != hovered)
+            {
+                hovered = hit;
+                if (hit != null)
+                {
+                    hit.SendMessage("OnMouseEnter", null, SendMessageOptions.DontRequireReceiver);
+                }
+            }
             if (Input.GetMouseButtonDown(0))
             {
                 pressed = hit;
@@ -635,6 +660,29 @@ namespace UnityEngine
                 if (hit == target)
                 {
                     target.SendMessage("OnMouseUpAsButton", null, SendMessageOptions.DontRequireReceiver);
+                }
+            }
+            // With a Physics2DRaycaster on the camera, the event system's pointer events go to the collider's object too:
+            // down on the press, drag while held and moved, up on the release.
+            if (First<EventSystems.Physics2DRaycaster>(cam.gameObject) != null)
+            {
+                var data = new EventSystems.PointerEventData(EventSystems.EventSystem.current) { position = Input.mousePosition };
+                if (Input.GetMouseButtonDown(0) && hit != null)
+                {
+                    pointerPressed = hit;
+                    pointerAt = Input.mousePosition;
+                    foreach (EventSystems.IPointerDownHandler h in hit.GetComponents<EventSystems.IPointerDownHandler>()) h.OnPointerDown(data);
+                }
+                else if (Input.GetMouseButton(0) && pointerPressed != null && Input.mousePosition != pointerAt)
+                {
+                    pointerAt = Input.mousePosition;
+                    foreach (EventSystems.IDragHandler h in pointerPressed.GetComponents<EventSystems.IDragHandler>()) h.OnDrag(data);
+                }
+                if (Input.GetMouseButtonUp(0) && pointerPressed != null)
+                {
+                    GameObject target = pointerPressed;
+                    pointerPressed = null;
+                    foreach (EventSystems.IPointerUpHandler h in target.GetComponents<EventSystems.IPointerUpHandler>()) h.OnPointerUp(data);
                 }
             }
         }

@@ -4,10 +4,10 @@ using UnityEngine;
 namespace WelroNo.Modules.ColorSwitch
 {
     /// <summary>
-    /// The game controller of the split game, on the object tagged GameController. Start builds the
-    /// active level from the section prefabs under obstacleBG; Update scrolls them down past the
-    /// balls and makes the balls jump on a tap; the GameOver and Finish messages end the level,
-    /// save and show the end canvas.
+    /// The game controller of the split game, on the object tagged GameController. The active level
+    /// is built from the section prefabs under obstacleBG, each section placed as it comes near the
+    /// screen; Update scrolls them down past the balls and makes the balls jump on a tap; the
+    /// GameOver and Finish messages end the level, save and show the end canvas.
     /// </summary>
     public class CS_GameController : MonoBehaviour
     {
@@ -37,6 +37,8 @@ namespace WelroNo.Modules.ColorSwitch
         public float firstSectionY = 8f;
         [Tooltip("Sections in level 1. Every 5 levels add one")]
         public int firstLevelSections = 2;
+        [Tooltip("How far above the camera a section is placed. Keep it within the sections' CS_DestroyAfterDistance, or they are dropped before they come")]
+        public float buildAhead = 12f;
 
         [Tooltip("How fast the sections move down in level 1")]
         public float scrollSpeed = 2f;
@@ -50,6 +52,7 @@ namespace WelroNo.Modules.ColorSwitch
 
         internal int level;
         internal int sectionCount;
+        internal int built;
         internal float speed;
         internal bool isOver;
 
@@ -89,7 +92,7 @@ namespace WelroNo.Modules.ColorSwitch
 
             speed = scrollSpeed + speedIncrease * (level - 1);
             sectionCount = firstLevelSections + (level - 1) / 5;
-            BuildLevel();
+            BuildAhead();
 
             // The character chosen in the shop is the look of both balls.
             Sprite characterSprite = CS_SaveLoad.GetCurrentCharSprite();
@@ -108,19 +111,21 @@ namespace WelroNo.Modules.ColorSwitch
 
         /// <summary>
         /// Stacks sectionCount sections up from firstSectionY, then the finish section one section
-        /// higher. Level 1 starts with sections[0], level 2 with sections[1], and so on.
+        /// higher, each placed once its place is within buildAhead above the camera. Level 1 starts
+        /// with sections[0], level 2 with sections[1], and so on.
         /// </summary>
-        void BuildLevel()
+        void BuildAhead()
         {
-            for (int i = 0; i < sectionCount && sections.Length > 0; i++)
+            float top = (Camera.main ? Camera.main.transform.position.y : 0) + buildAhead;
+            while (built <= sectionCount && obstacleBG.position.y + firstSectionY + built * sectionHeight <= top)
             {
-                Transform section = Instantiate(sections[(level - 1 + i) % sections.Length], obstacleBG);
-                section.localPosition = new Vector3(0, firstSectionY + i * sectionHeight, 0);
-            }
-            if (finishSection)
-            {
-                Transform finish = Instantiate(finishSection, obstacleBG);
-                finish.localPosition = new Vector3(0, firstSectionY + sectionCount * sectionHeight, 0);
+                Transform prefab = built < sectionCount ? (sections.Length > 0 ? sections[(level - 1 + built) % sections.Length] : null) : finishSection;
+                if (prefab)
+                {
+                    Transform section = Instantiate(prefab, obstacleBG);
+                    section.localPosition = new Vector3(0, firstSectionY + built * sectionHeight, 0);
+                }
+                built++;
             }
         }
 
@@ -145,6 +150,7 @@ namespace WelroNo.Modules.ColorSwitch
             }
 
             obstacleBG.position += Vector3.down * speed * Time.deltaTime;
+            BuildAhead();
 
             if (CS_PlayerController.Instance)
             {
