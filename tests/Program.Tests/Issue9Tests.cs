@@ -279,10 +279,11 @@ namespace Program.Tests
             app.Run("wait 0.2");
             Assert.True(coin.transform.position.x < 2.5f && coin.transform.position.y > 0.5f);   // thrown up and back
             app.Run("wait 3");
-            Assert.False(coin.activeSelf);   // fell out of the view
+            Assert.False(coin.activeSelf);   // fell out of the view (its random throw may have crossed the helicopter)
+            int coins = Helicopter_HGameController.Instance.Coin + 1;
             Fire("Coin", Heli);
             app.Run("wait 0.1");
-            Assert.Equal((1, "1"), (Helicopter_HGameController.Instance.Coin, Rows()[1]));
+            Assert.Equal((coins, coins.ToString()), (Helicopter_HGameController.Instance.Coin, Rows()[1]));
             Assert.Equal(Vector3.zero, coin.transform.position);
         }
 
