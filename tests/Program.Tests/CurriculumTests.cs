@@ -199,5 +199,28 @@ namespace Program.Tests
                 Assert.Contains("30", log.ReadGameDate());
             }
         }
+    
+
+        [Fact]
+        public void GameLessonShowsHelpPausesAndKeepsItsCountdownAcrossAReload()
+        {
+            using (App app = new App(scene: null))
+            {
+                app.OpenLesson("2048");
+                Assert.Contains("<2048>", app.Show(Tips + "GameControl"));
+                Assert.Equal(0, Time.timeScale);
+                app.Run("click " + Tips + "GameControl/Button_Close");
+                app.Run("wait 2");
+                Assert.Contains("剩余时间：02:58", app.Show(Bar + "Text_Time"));
+                app.Run("click " + Bar + "Button_PlayOrPaues");
+                Assert.Equal((0f, 0f), (Time.timeScale, AudioListener.volume));
+                app.Run("click " + Bar + "Button_PlayOrPaues");
+                Assert.Equal((1f, 1f), (Time.timeScale, AudioListener.volume));
+                app.Run("wait 5");
+                app.Run("click UGUICommonControl/GamePanel/RightControl/Button_Refresh");
+                Assert.Equal("2048", app.Scene);
+                Assert.Matches("剩余时间：02:5[0-4]", app.Show(Bar + "Text_Time"));   // not a new 03:00
+            }
+        }
     }
 }
