@@ -21,7 +21,7 @@ namespace Program.Tests
         public readonly List<string> Errors = new List<string>();
         private readonly WebApplication server;
 
-        public App(string scene = "MainScene", bool keepPrefs = false)
+        public App(string scene = "MainScene")
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -29,7 +29,7 @@ namespace Program.Tests
             probe.Stop();
             server = ServerApp.Build(new[] { "--urls", Url }, Store);
             server.StartAsync().Wait();
-            if (!keepPrefs) PlayerPrefs.DeleteAll();
+            PlayerPrefs.DeleteAll();
             // What a new process starts with: the statics the scripts keep across scene loads.
             LoginConfig.IsSelf = true;
             GameControlPanel.CurIndex = -1;
