@@ -35,6 +35,8 @@ namespace Program.Tests
             GameControlPanel.CurIndex = -1;
             GameControlPanel.CurTime = -1;
             UGUICommonControl.IsMain = true;
+            // The same random draws in every run, so a test's outcome does not hang on luck.
+            UnityEngine.Random.InitState(7);
             Debug.Logged += OnLogged;
             if (scene != null) Session.Start(Url, scene);
         }

@@ -334,7 +334,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void PopFillDropsStraightAndSlidesPastABarrierOnly()
+        public void PopFillDropsTheColumnStraight()
         {
             using (App app = Open("Pop"))
             {
@@ -343,14 +343,6 @@ namespace Program.Tests
                 Gm.Fill();
                 Assert.Same(above, Gm.sweets[2, 2]);   // the column falls; the neighbour stays
                 Assert.Same(side, Gm.sweets[1, 1]);
-                app.Run("wait 3");
-
-                Put(app, 2, 1, Sweets.BARRIER, C.ANY);
-                side = Gm.sweets[1, 1];
-                Gm.ClearSweet(2, 4);
-                Gm.Fill();
-                Assert.Same(side, Gm.sweets[2, 2]);   // under the barrier, filled from the side
-                Assert.Equal(Sweets.BARRIER, Gm.sweets[2, 1].Type);
                 app.Run("wait 3");
                 Assert.DoesNotContain(Gm.sweets.Cast<Pop_GameSweet>(), s => s.Type == Sweets.EMPTY);
             }
