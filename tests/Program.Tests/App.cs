@@ -105,11 +105,17 @@ namespace Program.Tests
             Server.User user = Store.FindPhone(phone) ?? Store.AddUser(phone, "secret1");
             Store.SetPaid(phone);
             LogIn(phone);
+            StartTraining();
+            Run("wait 0.5");
+            return user;
+        }
+
+        /// <summary>From HomePage: the curriculum, the current round's play button, then start.</summary>
+        public void StartTraining()
+        {
             Run("click HomePageManager/HomePagePanel/TaskBox/Image_Curriculum/YesCurriculum/Button_yesCurriculum");
             Run("click CurriculumManager/CurriculumPanel/ScrollView/Viewport/Content/DemoCell(Clone)/Rounds/1/play");
             Run("click CurriculumManager/CurriculumPanel/TipError/Tip/Button_StartTrian");
-            Run("wait 0.5");
-            return user;
         }
 
         public void Dispose()

@@ -25,13 +25,6 @@ namespace Program.Tests
             return user;
         }
 
-        static void StartTraining(App app)
-        {
-            app.Run("click HomePageManager/HomePagePanel/TaskBox/Image_Curriculum/YesCurriculum/Button_yesCurriculum");
-            app.Run("click " + Panel + "ScrollView/Viewport/Content/DemoCell(Clone)/Rounds/1/play");
-            app.Run("click " + Panel + "TipError/Tip/Button_StartTrian");
-        }
-
         [Fact]
         public void CurriculumShowsRoundsAndStatus()
         {
@@ -58,7 +51,7 @@ namespace Program.Tests
             {
                 Server.User user = PaidUser(app, "13500000002");
                 app.LogIn("13500000002");
-                StartTraining(app);
+                app.StartTraining();
                 Assert.Equal("VideoPlay", app.Scene);
                 Assert.Equal(2, user.TrainStatus);
                 string shown = app.Show();
@@ -75,7 +68,7 @@ namespace Program.Tests
             {
                 PaidUser(app, "13500000003");
                 app.LogIn("13500000003");
-                StartTraining(app);
+                app.StartTraining();
                 app.Run("click " + Bar + "Dropdown");
                 Assert.Contains("第二讲00:30", app.Show(Bar + "Dropdown"));
                 app.Run("click VideoPlayManager/VideoPlayPanel/Panel/Audio/Button_AudioPlaye");
@@ -100,7 +93,7 @@ namespace Program.Tests
             {
                 Server.User user = PaidUser(app, "13500000004");
                 app.LogIn("13500000004");
-                StartTraining(app);
+                app.StartTraining();
                 app.Run("click VideoPlayManager/VideoPlayPanel/Panel/Audio/Button_AudioPlaye");
                 app.Run("wait 20.5");
                 Assert.Contains("Button_NextPREV [button, off]", app.Show(Tips + "NextPREV"));
@@ -126,7 +119,7 @@ namespace Program.Tests
                 Server.User user = PaidUser(app, "13500000005");
                 user.Checkpoint = 1;
                 app.LogIn("13500000005");
-                StartTraining(app);
+                app.StartTraining();
                 Assert.Contains("第二讲", app.Show(Bar + "Dropdown"));
                 app.Run("click " + Bar + "Button_ParentsControl");
                 app.Run("click " + Bar + "Button_ParentsControl/ParentsControlManager/Button_PREV");
@@ -161,7 +154,7 @@ namespace Program.Tests
             {
                 PaidUser(app, "13500000006");
                 app.LogIn("13500000006");
-                StartTraining(app);
+                app.StartTraining();
                 RectTransform bg = (RectTransform)GameObject.Find("BGCanvas/BackgroundRunning").transform;
                 Assert.Equal(180, bg.eulerAngles.z, 1);
                 app.Run("wait 1");
