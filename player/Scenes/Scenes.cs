@@ -23,32 +23,32 @@ namespace UnityPlayer
             RegisterArchives();
             RegisterLessons();
             RegisterKitGames();
-            RegisterIssue8Games();
-            RegisterIssue9Games();
-            RegisterIssue10Games();
-            RegisterIssue11Games();
-            RegisterIssue12Games();
-            RegisterIssue12bGames();
-            RegisterIssue13Games();
-            RegisterIssue13bGames();
-            RegisterIssue14Games();
-            RegisterIssue15Games();
-            RegisterIssue16Games();
+            RegisterLainLianKanPopGames();
+            RegisterFlyingBirdHelicopterGames();
+            RegisterPathGodMysteryCircleGames();
+            RegisterBrainGames();
+            RegisterCardClickHappyWhackMoleGames();
+            RegisterColorChoiceMerrypuzzleAlphabetGames();
+            RegisterPlaneGames();
+            RegisterZootopiaHyperopiaGames();
+            RegisterSuperiorTrialGames();
+            RegisterColorSwitchPopTheBubbleFindHoleGames();
+            RegisterHelperOnlyGames();
         }
 
         // The game scenes' builders, one file per group of games.
         static partial void RegisterKitGames();
-        static partial void RegisterIssue8Games();
-        static partial void RegisterIssue9Games();
-        static partial void RegisterIssue10Games();
-        static partial void RegisterIssue11Games();
-        static partial void RegisterIssue12Games();
-        static partial void RegisterIssue12bGames();
-        static partial void RegisterIssue13Games();
-        static partial void RegisterIssue13bGames();
-        static partial void RegisterIssue14Games();
-        static partial void RegisterIssue15Games();
-        static partial void RegisterIssue16Games();
+        static partial void RegisterLainLianKanPopGames();
+        static partial void RegisterFlyingBirdHelicopterGames();
+        static partial void RegisterPathGodMysteryCircleGames();
+        static partial void RegisterBrainGames();
+        static partial void RegisterCardClickHappyWhackMoleGames();
+        static partial void RegisterColorChoiceMerrypuzzleAlphabetGames();
+        static partial void RegisterPlaneGames();
+        static partial void RegisterZootopiaHyperopiaGames();
+        static partial void RegisterSuperiorTrialGames();
+        static partial void RegisterColorSwitchPopTheBubbleFindHoleGames();
+        static partial void RegisterHelperOnlyGames();
 
         #region helpers
         /// <summary>The objects every scene has: camera, event system, the tip manager with its prefab, the clean-up object.</summary>

@@ -10,7 +10,7 @@ namespace UnityPlayer
     /// </summary>
     public static partial class Scenes
     {
-        static partial void RegisterIssue10Games()
+        static partial void RegisterPathGodMysteryCircleGames()
         {
             EngineHost.RegisterScene("PathGod", PathGod);
             EngineHost.RegisterScene("MysteryCircle", MysteryCircle);

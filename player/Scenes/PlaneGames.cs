@@ -17,7 +17,7 @@ namespace UnityPlayer
         private static readonly int[] planePrices = { 0, 300, 600 };
         private static readonly int[] planeBullets = { 100, 150, 200 };
 
-        static partial void RegisterIssue13Games()
+        static partial void RegisterPlaneGames()
         {
             EngineHost.RegisterScene("PlaneWars", PlaneWars);
             EngineHost.RegisterScene("PlaneAlliance", PlaneAlliance);

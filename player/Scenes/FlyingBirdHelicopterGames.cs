@@ -6,12 +6,12 @@ using UnityEngine.UI;
 namespace UnityPlayer
 {
     /// <summary>
-    /// The scenes of FlyingBird and HelicopterMaster (issue 9). HelicopterMaster also holds the older
+    /// The scenes of FlyingBird and HelicopterMaster. HelicopterMaster also holds the older
     /// kit's panels (Helicopter_MainPanel : UIMainBase, Helicopter_GamePanel, Helicopter_EndPanel : EndBase).
     /// </summary>
     public static partial class Scenes
     {
-        static partial void RegisterIssue9Games()
+        static partial void RegisterFlyingBirdHelicopterGames()
         {
             EngineHost.RegisterScene("FlyingBird", FlyingBird);
             EngineHost.RegisterScene("HelicopterMaster", HelicopterMaster);

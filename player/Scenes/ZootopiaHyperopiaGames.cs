@@ -5,12 +5,12 @@ using UnityEngine.UI;
 namespace UnityPlayer
 {
     /// <summary>
-    /// Issue 13, second part: Zootopia (drag a piece onto its match) and QuantitativeHyperopia (the
+    /// Zootopia (drag a piece onto its match) and QuantitativeHyperopia (the
     /// optotype drill with its settings screen). Neither uses the kit.
     /// </summary>
     public static partial class Scenes
     {
-        static partial void RegisterIssue13bGames()
+        static partial void RegisterZootopiaHyperopiaGames()
         {
             EngineHost.RegisterScene("Zootopia", Zootopia);
             EngineHost.RegisterScene("QuantitativeHyperopia", QuantitativeHyperopia);

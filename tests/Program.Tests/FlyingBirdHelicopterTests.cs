@@ -5,7 +5,7 @@ using Object = UnityEngine.Object;
 namespace Program.Tests
 {
     /// <summary>FlyingBird and HelicopterMaster, each opened as a lesson; HelicopterMaster also through the older kit's panels.</summary>
-    public class Issue9Tests
+    public class FlyingBirdHelicopterTests
     {
         const string Menu = "UGUICommonControl/MainPanel/MainPanelSet/";
         const string Hud = "UGUICommonControl/GamePanel/LeftControl";

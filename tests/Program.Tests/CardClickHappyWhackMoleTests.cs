@@ -4,7 +4,7 @@ using UnityEngine.UI;
 namespace Program.Tests
 {
     /// <summary>The kit games CardGame, ClickHappy and WhackMole, each opened as a lesson and played through its menu.</summary>
-    public class Issue12Tests : IDisposable
+    public class CardClickHappyWhackMoleTests : IDisposable
     {
         const string Menu = "UGUICommonControl/MainPanel/MainPanelSet/";
         const string Hud = "UGUICommonControl/GamePanel/LeftControl";

@@ -5,13 +5,13 @@ using UnityEngine.UI;
 namespace UnityPlayer
 {
     /// <summary>
-    /// Issue 16: the course-list scenes whose only code in the first commit is helpers. Each opens as a
+    /// The course-list scenes whose only code in the first commit is helpers. Each opens as a
     /// lesson and holds its helpers; the games themselves (painting, the one-line puzzle, the bl_ planet
     /// game, the race, the basketball game) are not in the first commit.
     /// </summary>
     public static partial class Scenes
     {
-        static partial void RegisterIssue16Games()
+        static partial void RegisterHelperOnlyGames()
         {
             EngineHost.RegisterScene("DrawingAndColoring", DrawingAndColoring);
             EngineHost.RegisterScene("OneLineSelection", HelpersOnly);

@@ -7,8 +7,8 @@ using Object = UnityEngine.Object;
 
 namespace Program.Tests
 {
-    /// <summary>Issue 16: the scenes whose only code is helpers, each opened as a lesson, and the loose helpers where a game starts them.</summary>
-    public class Issue16Tests : IDisposable
+    /// <summary>The scenes whose only code is helpers, each opened as a lesson, and the loose helpers where a game starts them.</summary>
+    public class HelperOnlyTests : IDisposable
     {
         /// <summary>The game's lesson (10 minutes), its help dialog (which pauses the game) closed; before runs after the prefs are cleared.</summary>
         static App Open(string game, Action before = null)

@@ -4,10 +4,10 @@ using UnityEngine.UI;
 
 namespace UnityPlayer
 {
-    /// <summary>The kit games of issue 12, second half: ColorChoice, Merrypuzzle and AlphabetBoard.</summary>
+    /// <summary>The kit games ColorChoice, Merrypuzzle and AlphabetBoard.</summary>
     public static partial class Scenes
     {
-        static partial void RegisterIssue12bGames()
+        static partial void RegisterColorChoiceMerrypuzzleAlphabetGames()
         {
             EngineHost.RegisterScene("ColorChoice", ColorChoice);
             EngineHost.RegisterScene("Merrypuzzle", Merrypuzzle);

@@ -3,8 +3,8 @@ using UnityEngine;
 
 namespace Program.Tests
 {
-    /// <summary>Issue 12, second half: ColorChoice, Merrypuzzle and AlphabetBoard, each opened as a lesson.</summary>
-    public class Issue12bTests
+    /// <summary>ColorChoice, Merrypuzzle and AlphabetBoard, each opened as a lesson.</summary>
+    public class ColorChoiceMerrypuzzleAlphabetTests
     {
         const string Menu = "UGUICommonControl/MainPanel/MainPanelSet/";
         const string Hud = "UGUICommonControl/GamePanel/LeftControl";

@@ -7,7 +7,7 @@ using C = Pop_ColorSweet.ColorType;
 namespace Program.Tests
 {
     /// <summary>LainLianKan (pair linking) and Pop (match-3), each opened as a lesson.</summary>
-    public class Issue8Tests : IDisposable
+    public class LainLianKanPopTests : IDisposable
     {
         const string Menu = "UGUICommonControl/MainPanel/MainPanelSet/";
         const string End = "UGUICommonControl/EndPanel/EndPanelSet/";

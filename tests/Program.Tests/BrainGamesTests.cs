@@ -4,8 +4,8 @@ using UnityEngine.UI;
 
 namespace Program.Tests
 {
-    /// <summary>BrainGames (issue 11): thirteen quizzes with levels, stars and saved progress, opened as a lesson.</summary>
-    public class Issue11Tests : IDisposable
+    /// <summary>BrainGames: thirteen quizzes with levels, stars and saved progress, opened as a lesson.</summary>
+    public class BrainGamesTests : IDisposable
     {
         const string G = "BrainGames/", Game = G + "GameScreen/", Levels = G + "LevelSelect/LevelsList/", Back = G + "LevelSelect/Button_Back";
         static readonly string[] Sides = { "Left", "Right", "Up", "Down" };

@@ -10,7 +10,7 @@ namespace UnityPlayer
     /// </summary>
     public static partial class Scenes
     {
-        static partial void RegisterIssue8Games()
+        static partial void RegisterLainLianKanPopGames()
         {
             EngineHost.RegisterScene("LainLianKan", LainLianKan);
             EngineHost.RegisterScene("Pop", Pop);

@@ -6,7 +6,7 @@ namespace UnityPlayer
     /// <summary>BrainGames: thirteen quick-thinking quizzes with their own menus (no kit screens).</summary>
     public static partial class Scenes
     {
-        static partial void RegisterIssue11Games()
+        static partial void RegisterBrainGames()
         {
             EngineHost.RegisterScene("BrainGames", BrainGames);
         }

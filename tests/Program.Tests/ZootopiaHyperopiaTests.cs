@@ -4,8 +4,8 @@ using Object = UnityEngine.Object;
 
 namespace Program.Tests
 {
-    /// <summary>Issue 13, second part: Zootopia and QuantitativeHyperopia, each opened as a lesson.</summary>
-    public class Issue13bTests : IDisposable
+    /// <summary>Zootopia and QuantitativeHyperopia, each opened as a lesson.</summary>
+    public class ZootopiaHyperopiaTests : IDisposable
     {
         const string Config = "QuantitativeHyperopia/ConfigPanel/BG/";
         const string Drill = "QuantitativeHyperopia/DrillPanel/";

@@ -17,7 +17,7 @@ namespace UnityPlayer
         /// <summary>How many FindHole levels there are (level buttons and level prefabs).</summary>
         private const int FindHoleLevels = 3;
 
-        static partial void RegisterIssue15Games()
+        static partial void RegisterColorSwitchPopTheBubbleFindHoleGames()
         {
             EngineHost.RegisterScene("CS_GameSplit", ColorSwitchGame);
             EngineHost.RegisterScene("CS_Game", ColorSwitchGame);

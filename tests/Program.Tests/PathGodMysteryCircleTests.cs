@@ -6,7 +6,7 @@ using Object = UnityEngine.Object;
 namespace Program.Tests
 {
     /// <summary>PathGod (path, falling platforms, score bands) and MysteryCircle (tutorial, drag, clears, end, settings), each opened as a lesson.</summary>
-    public class Issue10Tests
+    public class PathGodMysteryCircleTests
     {
         const string Start = "click UGUICommonControl/MainPanel/MainPanelSet/Button_StartGame";
         const string Popup = "ScreenManager/PopupObjs/Inbox/";

@@ -17,7 +17,7 @@ namespace UnityPlayer
     /// </summary>
     public static partial class Scenes
     {
-        static partial void RegisterIssue14Games()
+        static partial void RegisterSuperiorTrialGames()
         {
             EngineHost.RegisterScene("SuperiorTrial", SuperiorTrial);
         }

@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 namespace Program.Tests
 {
     /// <summary>ColorSwitch (CS_GameSplit and its menus), PopTheBubble (PTB_StartMenu) and FindHole (FindHoleMenu, FindHoleGame), each opened as a lesson.</summary>
-    public class Issue15Tests
+    public class ColorSwitchPopTheBubbleFindHoleTests
     {
         const string Cs = "CSCanvas/", Ptb = "PTBCanvas/", Fh = "FindHoleCanvas/";
 

@@ -5,7 +5,7 @@ using Object = UnityEngine.Object;
 namespace Program.Tests
 {
     /// <summary>PlaneWars, PlaneAlliance and the plane tunnel (hangar Plane_main, flight Plane_game), each opened as a lesson.</summary>
-    public class Issue13Tests : IDisposable
+    public class PlaneTests : IDisposable
     {
         const string Menu = "UGUICommonControl/MainPanel/MainPanelSet/";
         const string Start = "click " + Menu + "Button_StartGame";

@@ -9,10 +9,10 @@ using Bullet = SuperiorTrialPlayerBullet;
 namespace Program.Tests
 {
     /// <summary>
-    /// Issue 14: SuperiorTrial as a lesson; its loader swaps the pseudo-scenes Menu, Tutorial,
+    /// SuperiorTrial as a lesson; its loader swaps the pseudo-scenes Menu, Tutorial,
     /// CharacterSelect and Gameplay. The clips' events (countdown, shots) are sent as a clip would.
     /// </summary>
-    public class Issue14Tests : IDisposable
+    public class SuperiorTrialTests : IDisposable
     {
         const string Menu = "Menu/Canvas/", Select = "CharacterSelect/Canvas/", Hud = "Gameplay/GameManager", End = Hud + "/EndScreen";
         static readonly string[] AllModes = { "noWalls", "randomWalls", "bouncyBullets", "randomExplosions", "volcano", "increasedDamage", "healthRegen", "cooldownReduction", "tripleBullet", "shield" };

@@ -4,10 +4,10 @@ using UnityEngine.UI;
 
 namespace UnityPlayer
 {
-    /// <summary>The kit games of issue 12, first half: CardGame, ClickHappy and WhackMole.</summary>
+    /// <summary>The kit games CardGame, ClickHappy and WhackMole.</summary>
     public static partial class Scenes
     {
-        static partial void RegisterIssue12Games()
+        static partial void RegisterCardClickHappyWhackMoleGames()
         {
             EngineHost.RegisterScene("CardGame", CardGame);
             EngineHost.RegisterScene("ClickHappy", ClickHappy);
