@@ -47,18 +47,28 @@ namespace UnityPlayer
             string rest = words.Count > 2 ? words[2] : null;
             switch (command)
             {
-                case "show": return Show(path);
+                case "show":
+                    try
+                    {
+                        return Show(path);
+                    }
+                    catch (ArgumentException e)
+                    {
+                        return e.Message;
+                    }
                 case "scene": return SceneManager.GetActiveScene().name;
                 case "wait":
-                    EngineHost.Run(float.Parse(path, CultureInfo.InvariantCulture));
+                    float seconds;
+                    if (!float.TryParse(path, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) return "wait SECONDS: a number is needed";
+                    EngineHost.Run(seconds);
                     return "";
-                case "click": return Act(() => Click(Find(path)));
+                case "click": return Act(() => { if (rest == null) Click(Find(path)); else Press(Find(path), rest); });
                 case "type": return Act(() => Type(Find(path), rest ?? ""));
-                case "choose": return Act(() => Choose(Find(path), int.Parse(rest)));
+                case "choose": return Act(() => Choose(Find(path), rest));
                 case "send": return Act(() => Send(Find(path), rest));
                 case "js": return Act(() => Js(Find(path), rest));
                 case "pick": return Pick(path);
-                case "key": return Act(() => Key(path));
+                case "key": return Act(() => Key(path, rest));
                 case "mouse":
                     List<string> xy = Split(rest ?? "", 2);
                     return Act(() => Mouse(float.Parse(path, CultureInfo.InvariantCulture),
@@ -109,6 +119,23 @@ namespace UnityPlayer
             go.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
         }
 
+        /// <summary>Half a click: "down" presses the object (its pointer-down handlers and event-trigger entries), "up" releases it.</summary>
+        public void Press(GameObject go, string state)
+        {
+            PointerEventData data = new PointerEventData(EventSystem.current);
+            if (state == "down")
+            {
+                foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+                go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
+            }
+            else if (state == "up")
+            {
+                foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
+                go.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
+            }
+            else throw new ArgumentException("click PATH [down|up]");
+        }
+
         public void Type(GameObject go, string text)
         {
             InputField field = Get<InputField>(go);
@@ -117,11 +144,16 @@ namespace UnityPlayer
             field.onEndEdit.Invoke(field.text);
         }
 
-        public void Choose(GameObject go, int index)
+        /// <summary>Entry N of a dropdown, or a slider's value as a drag would set it.</summary>
+        public void Choose(GameObject go, string value)
         {
             Dropdown dropdown = Get<Dropdown>(go);
-            if (dropdown == null) throw new ArgumentException(go.name + " is not a dropdown");
-            dropdown.value = index;
+            Slider slider = Get<Slider>(go);
+            float number;
+            if (!float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number)) throw new ArgumentException("choose PATH VALUE: a number is needed");
+            if (dropdown != null) dropdown.value = (int)number;
+            else if (slider != null) slider.value = number;
+            else throw new ArgumentException(go.name + " is neither a dropdown nor a slider");
         }
 
         /// <summary>Calls a public method by name, as a handler wired in the editor would.</summary>
@@ -160,10 +192,13 @@ namespace UnityPlayer
         [DllImport("Comdlg32.dll")]
         private static extern void SetChosenFile(string path);
 
-        public void Key(string name)
+        /// <summary>Presses and releases a key for one frame; "down" holds it until "up".</summary>
+        public void Key(string name, string state = null)
         {
             KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
-            Input.SetKey(key, true);
+            if (state != null && state != "down" && state != "up") throw new ArgumentException("key NAME [down|up]");
+            if (state != "up") Input.SetKey(key, true);
+            if (state != null) return;
             EngineHost.Frame();
             Input.SetKey(key, false);
         }
