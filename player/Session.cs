@@ -280,7 +280,7 @@ namespace UnityPlayer
                 yield return "[dropdown " + dropdown.value + ": " + string.Join(" | ", dropdown.options.Select(o => o.text)) + "]";
             }
             Slider slider = Get<Slider>(go);
-            if (slider != null) yield return "[slider " + slider.value.ToString("0.##", CultureInfo.InvariantCulture) + "]";
+            if (slider != null) yield return "[slider " + Number(slider.value) + "]";
             Image image = Get<Image>(go);
             if (image != null && image.sprite != null)
             {
@@ -290,10 +290,38 @@ namespace UnityPlayer
             if (raw != null && raw.texture != null) yield return "<" + raw.texture.name + ">";
             SpriteRenderer sprite = Get<SpriteRenderer>(go);
             if (sprite != null && sprite.sprite != null) yield return "<" + sprite.sprite.name + ">";
+            foreach (string part in Looks(go, text, image, raw, sprite)) yield return part;
             Button button = Get<Button>(go);
             if (button != null) yield return button.interactable && button.enabled ? "[button]" : "[button, off]";
             Browser browser = Get<Browser>(go);
             if (browser != null && browser.LastCall != null) yield return "[browser " + browser.LastCall + "]";
+        }
+        /// <summary>Where the object is, whether it can be seen, and a colour that is not white.</summary>
+        private static IEnumerable<string> Looks(GameObject go, Text text, Image image, RawImage raw, SpriteRenderer sprite)
+        {
+            Transform t = go.transform;
+            if ((sprite != null || Get<Collider2D>(go) != null) && Camera.main != null)
+            {
+                Vector3 p = Camera.main.WorldToScreenPoint(t.position);
+                yield return "@" + Mathf.RoundToInt(p.x) + "," + Mathf.RoundToInt(p.y);
+            }
+            else if ((image != null || raw != null) && t.parent != null && (Vector2)t.localPosition != Vector2.zero)
+            {
+                // A UI picture the code places by position: where it is in its panel, in the code's units.
+                yield return "@" + Number(t.localPosition.x) + "," + Number(t.localPosition.y) + " in " + t.parent.name;
+            }
+            Color? color = sprite != null ? sprite.color : image != null ? image.color : raw != null ? raw.color : text != null ? text.color : (Color?)null;
+            if ((color.HasValue && color.Value.a == 0) || t.localScale.x == 0 || t.localScale.y == 0) yield return "[hidden]";
+            else if (color.HasValue && color.Value != Color.white)
+            {
+                Color32 c = color.Value;
+                yield return "#" + c.r.ToString("X2") + c.g.ToString("X2") + c.b.ToString("X2") + (c.a < 255 ? c.a.ToString("X2") : "");
+            }
+        }
+
+        private static string Number(float value)
+        {
+            return value.ToString("0.##", CultureInfo.InvariantCulture);
         }
         #endregion
 
