@@ -237,6 +237,7 @@ public class Two_GameManager : MonoSingleton<Two_GameManager>
                             break;
                         // The moving tile is destroyed and the one it hits levels up, so each pair
                         // merges into the stationary tile.
+                        z = -1;
                         Destroy(gameset);
                         gameLIst[i, j] = null;
                         gamebefor.SendMessage("UpdateImage");
@@ -277,6 +278,7 @@ public class Two_GameManager : MonoSingleton<Two_GameManager>
                     {
                         if (!gameset.name.Equals(gamebefor.name))
                             break;
+                        z = 4;
                         Destroy(gameset);
                         gameLIst[i, j] = null;
                         gamebefor.SendMessage("UpdateImage");

@@ -197,6 +197,27 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void Game2048UpAndDownMergeOnePairOfThreeEqualTilesAndKeepTheThird()
+        {
+            using (App app = Open("2048"))
+            {
+                app.Run(Start);
+                // Column 0 holds 2, gap, 2, 2: up merges the first two and the third slides after them.
+                Lay(new int[,] { { 0, -1, 0, 0 }, { -1, -1, -1, -1 }, { -1, -1, -1, -1 }, { -1, -1, -1, -1 } });
+                app.Run("key W");
+                Assert.Equal("1", Grid()[0, 0].name);
+                Assert.Equal("0", Grid()[0, 1].name);
+                Assert.Equal(3, Tiles());   // two left and a new one
+                Assert.Contains("Text_Time \"4\"", app.Show(Hud + "LeftControl"));
+                Lay(new int[,] { { 0, 0, -1, 0 }, { -1, -1, -1, -1 }, { -1, -1, -1, -1 }, { -1, -1, -1, -1 } });
+                app.Run("key S");
+                Assert.Equal("1", Grid()[0, 3].name);
+                Assert.Equal("0", Grid()[0, 2].name);
+                Assert.Equal(3, Tiles());
+            }
+        }
+
+        [Fact]
         public void Game2048EndsWonOnTheTopTileAndLostOnAFullBoardWithoutMerges()
         {
             using (App app = Open("2048"))
