@@ -28,7 +28,8 @@ namespace UnityPlayer
             Lesson();
             Kit();
             GameObject root = new GameObject("GameManager", typeof(AudioSource));
-            Add<LainLianKan_DrawLine>(root, "Canvas/LainLianKan/Capsule");
+            // The link marker walks a leg in a tenth of a second, so a link is drawn in a moment.
+            Add<LainLianKan_DrawLine>(root, "Canvas/LainLianKan/Capsule").rate = 0.1f;
             LainLianKan_Tile tile = Add<LainLianKan_Tile>(root, "Canvas/LainLianKan/TilePrefab");
             tile.transform.Find("Icon").GetComponent<Image>();
             root.transform.Find("Canvas/LainLianKan/TilePrefabSpown");

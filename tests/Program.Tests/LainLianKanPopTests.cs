@@ -61,12 +61,14 @@ namespace Program.Tests
         static int Path() => GameObject.Find("GameManager/Canvas/LainLianKan/Capsule").GetComponent<LainLianKan_DrawLine>().waypoints.Count;
         static string Voice() => GameObject.Find("GameManager").GetComponent<AudioSource>().clip?.name;
 
-        /// <summary>Clicks two tiles; the score and the path length after.</summary>
+        /// <summary>Clicks two tiles; the score and the path length as the second click leaves them (the marker then walks it).</summary>
         static (int score, int path) Link(App app, int a, int b)
         {
             app.Run("click " + Board + a);
-            app.Run("click " + Board + b);
-            return (LainLianKan_GameManager.Instance.Score, Path());
+            app.Session.Click(app.Session.Find(Board + b));
+            (int, int) linked = (LainLianKan_GameManager.Instance.Score, Path());
+            app.Run("wait 0.25");
+            return linked;
         }
 
         [Fact]
@@ -124,10 +126,10 @@ namespace Program.Tests
                 Pairs(ids);
                 for (int i = 0; i < ids.Length; i += 2)
                 {
-                    Link(app, ids[i], ids[i + 1]);
                     Assert.DoesNotContain("Image_", app.Show(End));
+                    Link(app, ids[i], ids[i + 1]);
                 }
-                app.Run("wait 12");   // after the marker has walked every queued leg, 1 s each
+                app.Run("wait 0.5");   // the marker walks the last link, a tenth of a second a leg
                 Assert.Contains("Image_NewRecord", app.Show(End));
                 Assert.Contains("SetCurrentScore \"90\"", app.Show(End));
                 Assert.Equal("Win", Voice());
