@@ -197,7 +197,7 @@ namespace UnityPlayer
         {
             KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
             if (state != null && state != "down" && state != "up") throw new ArgumentException("key NAME [down|up]");
-            if (state != "up") Input.SetKey(key, true);
+            Input.SetKey(key, state != "up");
             if (state != null) return;
             EngineHost.Frame();
             Input.SetKey(key, false);

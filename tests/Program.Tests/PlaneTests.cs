@@ -192,12 +192,12 @@ namespace Program.Tests
             return segment == null ? null : Object.Instantiate(segment, new Vector3(0f, 0f, Player.position.z + ahead), Quaternion.Euler(0f, 0f, turn));
         }
 
-        static void Hold(App app, KeyCode key, string seconds)
+        /// <summary>Holds a key, or presses an on-screen hold button, for a quarter second more than the wait.</summary>
+        static void Hold(App app, string control, string seconds)
         {
-            Input.SetKey(key, true);
+            app.Run(control + " down");
             app.Run("wait " + seconds);
-            Input.SetKey(key, false);
-            app.Run("wait 0.05");
+            app.Run(control + " up");
         }
 
         static bool Crashed => !Player.Find("plane").gameObject.activeSelf;
@@ -213,12 +213,12 @@ namespace Program.Tests
                 float z = Player.position.z;
                 app.Run("wait 0.5");
                 Assert.Equal(z + 10f, Player.position.z, 0);
-                Hold(app, KeyCode.A, "0.3");
+                Hold(app, "key A", "0.05");
                 float roll = Mathf.DeltaAngle(0f, Player.eulerAngles.z);
                 Assert.True(roll < -5f, "banked left: " + roll);
-                Hold(app, KeyCode.D, "0.3");
+                Hold(app, "click " + Ui + "Button_Right", "0.05");
                 Assert.InRange(Mathf.DeltaAngle(0f, Player.eulerAngles.z), roll + 10f, 5f);   // D banks back right
-                Hold(app, KeyCode.Space, "0.5");
+                Hold(app, "key Space", "0.25");
                 Assert.Contains("Text_BulletCount \"98\"", app.Show(Ui));   // one round a shot, after the cool-down
 
                 zhangaiDestroy block = Lay(maker.holeObj[1], 40f, 90f).GetComponentInChildren<zhangaiDestroy>();
