@@ -18,12 +18,16 @@ namespace UnityPlayer
             EngineHost.RegisterScene("VisionArchives", VisionArchives);
         }
 
-        /// <summary>The matching form's lists (gender index+1, age index+3), calendar page, photo slot and preview.</summary>
+        /// <summary>The matching form's lists (gender index+1, age index+3), the single-choice rows' toggle groups, calendar page, photo slot and preview.</summary>
         private static void MatchForm(GameObject panel)
         {
             Transform left = panel.transform.Find("LeftCanval");
             Options(left.Find("Text_gender/Dropdown_gender"), "男", "女");
             Options(left.Find("Text_age/Dropdown_age"), Enumerable.Range(3, 16).Select(age => age + "岁").ToArray());
+            Transform right = panel.transform.Find("RightCanval");
+            Group(right.Find("Text_AmblyopiaType"), "Toggle1", "Toggle2", "Toggle3", "Toggle4");
+            Group(right.Find("Text_Eye"), "Toggle0", "Toggle1");
+            Group(right.Find("Text_LookAwry"), "Toggle0", "Toggle1");
             PhotoForm(panel);
         }
 
@@ -48,9 +52,7 @@ namespace UnityPlayer
             Transform right = add.transform.Find("RightCanval");
             Transform scroll = right.Find("ScrollView");
             scroll.localScale = Vector3.zero;
-            ToggleGroup sign = scroll.gameObject.AddComponent<ToggleGroup>();
-            scroll.Find("Toggle1").GetComponent<Toggle>().group = sign;
-            scroll.Find("Toggle2").GetComponent<Toggle>().group = sign;
+            Group(scroll, "Toggle1", "Toggle2");
             AddVisionItem choice = Add<AddVisionItem>(scroll.gameObject, "Viewport/Item", false);
             choice.gameObject.AddComponent<Button>();
             choice.transform.Find("Text").GetComponent<Text>();
@@ -79,6 +81,13 @@ namespace UnityPlayer
             Hidden(slot, "Button_Delete");
             slot.transform.Find("Button_Delete").GetComponent<Button>();
             panel.transform.Find("EnlargeImage").localScale = Vector3.zero;
+        }
+
+        /// <summary>A single-choice row: the toggles under row share its ToggleGroup.</summary>
+        private static void Group(Transform row, params string[] toggles)
+        {
+            ToggleGroup group = row.gameObject.AddComponent<ToggleGroup>();
+            foreach (string toggle in toggles) row.Find(toggle).GetComponent<Toggle>().group = group;
         }
 
         private static void Options(Transform dropdown, params string[] texts)

@@ -126,9 +126,13 @@ namespace UnityPlayer
             Common();
             GameObject root = new GameObject("LoginRegisterManager", typeof(AudioSource));
             Add<LoginPanel>(root, "LoginPanel");
+            root.transform.Find("LoginPanel/Login/InputField_Password").GetComponent<InputField>().contentType = InputField.ContentType.Password;
             Add<RegisterPanel>(root, "RegisterPanel", false);
             Add<ResetPanel>(root, "ResetPanel", false);
             Hidden(root, "RegisterPanel/UserAgreement");
+            // The SMS code buttons' label, the one LoginRegisterManager.InitCode puts back after the countdown.
+            root.transform.Find("RegisterPanel/Register/InputFieldManager/InputField_Code/Button_Code/Text").GetComponent<Text>().text = "验证码";
+            root.transform.Find("ResetPanel/Reset/InputFieldManager/InputField_Code/Button_Code/Text").GetComponent<Text>().text = "验证码";
             root.AddComponent<LoginRegisterManager>();
             Add<PCMainManager>(null, "PCMainManager");
         }

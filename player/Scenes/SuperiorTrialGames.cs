@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using ST = SuperiorTrialPlayer;
 
@@ -26,6 +27,8 @@ namespace UnityPlayer
         {
             Common();
             Lesson();
+            // The camera shows the arena's width (inner edges at x ±11) on the 1024 x 768 screen.
+            GameObject.Find("Main Camera").GetComponent<Camera>().orthographicSize = 11f * 768f / 1024f;
             GameObject explosion = EngineHost.NewPrefab("Explosion");
             explosion.AddComponent<ParticleSystem>();
             explosion.AddComponent<SuperiorTrialPlayerAutoDestroy>();
@@ -336,15 +339,17 @@ namespace UnityPlayer
 
         /// <summary>
         /// Character select: three display fighters on the conveyor and the shooting demo fighter
-        /// between walls, the transition points, the belt, the three names (hidden), the change buttons,
-        /// the stats window and its explanation (hidden) behind the question mark, choose and back.
+        /// between walls, the transition points (the side ones off screen), the belt, the panel's swipe
+        /// trigger, the three names (hidden), the change buttons, the stats window and its explanation
+        /// (hidden) behind the question mark, choose and back.
         /// </summary>
         private static GameObject TrialCharacterSelect()
         {
             GameObject select = TrialScene("CharacterSelect", out List<GameObject> startables);
             GameObject selector = select.transform.Find("Selector").gameObject;
             ST.SelectCharacter characters = selector.AddComponent<ST.SelectCharacter>();
-            Set(selector.AddComponent<ST.CharacterSelectSwipe>(), "threshold", 1f);
+            ST.CharacterSelectSwipe swipe = selector.AddComponent<ST.CharacterSelectSwipe>();
+            Set(swipe, "threshold", 1f);
             GameObject[] shown = new GameObject[3];
             for (int i = 0; i < shown.Length; i++)
             {
@@ -359,11 +364,12 @@ namespace UnityPlayer
             Set(characters, "DemoCharacter", demo);
             TrialBox(select, "Walls/LeftWall", "Wall", new Vector2(-12f, 0f), new Vector2(1f, 20f), false);
             TrialBox(select, "Walls/RightWall", "Wall", new Vector2(12f, 0f), new Vector2(1f, 20f), false);
-            Set(characters, "characterTransitionPoints", TrialPoints(select, "CharacterPoints/", 10f));
+            Set(characters, "characterTransitionPoints", TrialPoints(select, "CharacterPoints/", 14f));
             Set(characters, "conveyorTransitionPoints", TrialPoints(select, "ConveyorPoints/", 300f));
 
             GameObject canvas = select.transform.Find("Canvas").gameObject;
             canvas.transform.Find("ConveyorBelt");
+            TrialSwipe(canvas, swipe);
             GameObject[] names = new GameObject[3];
             for (int i = 0; i < names.Length; i++)
             {
@@ -395,6 +401,18 @@ namespace UnityPlayer
             startables.Add(canvas);
             TrialStart(select, startables);
             return select;
+        }
+
+        /// <summary>The panel's event trigger, wired in the editor: pointer down starts the swipe, pointer up ends it.</summary>
+        private static void TrialSwipe(GameObject panel, ST.CharacterSelectSwipe swipe)
+        {
+            EventTrigger trigger = panel.AddComponent<EventTrigger>();
+            EventTrigger.Entry down = new EventTrigger.Entry { eventID = EventTriggerType.PointerDown };
+            down.callback.AddListener(_ => swipe.DragStart());
+            EventTrigger.Entry up = new EventTrigger.Entry { eventID = EventTriggerType.PointerUp };
+            up.callback.AddListener(_ => swipe.DragEnd());
+            trigger.triggers.Add(down);
+            trigger.triggers.Add(up);
         }
 
         /// <summary>The left, middle and right transition points (x -far, 0, far).</summary>

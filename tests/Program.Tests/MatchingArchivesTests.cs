@@ -148,6 +148,21 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void SecondBoxOfARowIsTheOneSent()
+        {
+            using (App app = new App(scene: null))
+            {
+                Server.User user = OpenForm(app, "13900000013");
+                foreach (string toggle in new[] { "Toggle3", "Toggle2", "Toggle2" })   // a second box, then clicked again
+                    app.Run("click " + Form + "RightCanval/Text_AmblyopiaType/" + toggle);
+                Assert.Contains("Toggle3 [ ]", app.Show(Form + "RightCanval/Text_AmblyopiaType"));
+                AddPhoto(app, Form, "t1");
+                app.Run("click " + Form + "Button_SubmittedMatch");
+                Assert.Equal("2", user.Matching["amblyopiaType"]);
+            }
+        }
+
+        [Fact]
         public void MatchingFormChecksTipAndSendNothing()
         {
             using (App app = new App(scene: null))
@@ -181,11 +196,11 @@ namespace Program.Tests
                 new Img_urlConfig.CallBack().Success("k1");
                 app.Run("wait 0.1");
                 Assert.Equal("k1", Img_urlConfig.imgUrlstr);
-                Assert.DoesNotContain("缺少字段", app.Tips);
+                Assert.DoesNotContain("图片未上传", app.Tips);
                 new Img_urlConfig.CallBack().Success("k2");
                 app.Run("wait 0.1");
                 Assert.Equal("k1,k2", Img_urlConfig.imgUrlstr);
-                Assert.Contains("缺少字段：amblyopiaType", app.Tips);
+                Assert.Contains("图片未上传", app.Tips);   // the form went; k1, k2 are not in the photo store
             }
         }
 

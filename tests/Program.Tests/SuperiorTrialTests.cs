@@ -228,12 +228,8 @@ namespace Program.Tests
                 // A swipe to the left goes back; a short one does nothing.
                 foreach (var (from, to) in new[] { (600, 300), (300, 290) })
                 {
-                    app.Session.Mouse(from, 300, null);
-                    app.Run("wait 0.02");
-                    app.Run("send CharacterSelect/Selector DragStart");
-                    app.Session.Mouse(to, 300, null);
-                    app.Run("wait 0.02");
-                    app.Run("send CharacterSelect/Selector DragEnd");
+                    foreach (string step in new[] { "mouse " + from + " 300", "click " + Select + " down", "mouse " + to + " 300", "click " + Select + " up" })
+                        Assert.Equal("", app.Run(step));
                     Assert.Contains("Name0", app.Show(Select + "Names"));
                 }
                 app.Run("click " + Select + "ChangeButtons/Button_Left");
@@ -267,6 +263,7 @@ namespace Program.Tests
                 app.Run("wait 1");
                 Assert.Equal(new Vector3(-7f, 0f, 0f), Player.transform.position);
                 Assert.Equal(new Vector3(7f, 0f, 0f), Enemy.transform.position);
+                Assert.InRange(Camera.main.WorldToViewportPoint(new Vector3(11f, 6f, 0f)).x, 0.99f, 1f);   // the camera shows the arena
                 Assert.Equal("character_0", Player.GetComponent<Animator>().runtimeAnimatorController.name);
                 Assert.NotEqual(0, ST.MenuSettings.instance.enemyIndex);
                 Assert.Equal("character_" + ST.MenuSettings.instance.enemyIndex, Enemy.GetComponent<Animator>().runtimeAnimatorController.name);
