@@ -453,7 +453,13 @@ namespace UnityPlayer
             Set(manager, "countdownText", countdown);
             Set(manager, "loseScreenImage", Blank<Sprite>("lose"));
             Set(manager, "winScreenImage", Blank<Sprite>("win"));
-            Set(manager, "endScreen", gm.transform.Find("EndScreen").GetComponent<Image>());
+            // The end screen is hidden until the match's end clip (the "EndGame" trigger) brings it in.
+            GameObject endScreen = gm.transform.Find("EndScreen").gameObject;
+            Set(manager, "endScreen", endScreen.GetComponent<Image>());
+            endScreen.SetActive(false);
+            Animator anim = gm.transform.Find("anim").GetComponent<Animator>();
+            Set(manager, "anim", anim);
+            anim.Clips["EndGame"] = a => a.transform.parent.Find("EndScreen").gameObject.SetActive(true);
             Set(score, "difficultyText", gm.transform.Find("DifficultyText").GetComponent<Text>());
             Set(score, "scoreText", gm.transform.Find("EndScreen/ScoreText").GetComponent<Text>());
             Set(score, "timePlayedText", gm.transform.Find("EndScreen/TimeText").GetComponent<Text>());

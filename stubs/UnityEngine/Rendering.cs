@@ -184,8 +184,20 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1f;
 
+        /// <summary>Host side: what a trigger's clip does to the animated objects (clips are not rebuilt; a builder gives the ones a job needs).</summary>
+        public readonly Dictionary<string, System.Action<Animator>> Clips = new Dictionary<string, System.Action<Animator>>();
+
         public void Play(string stateName) => CurrentState = stateName;
-        public void SetTrigger(string name) => Parameters[name] = true;
+
+        public void SetTrigger(string name)
+        {
+            Parameters[name] = true;
+            if (Clips.TryGetValue(name, out System.Action<Animator> clip))
+            {
+                clip(this);
+            }
+        }
+
         public void ResetTrigger(string name) => Parameters[name] = false;
         public void SetBool(string name, bool value) => Parameters[name] = value;
         public bool GetBool(string name) => Parameters.TryGetValue(name, out object v) && v is bool b && b;

@@ -65,9 +65,10 @@ namespace Program.Tests
             foreach (string e in new[] { "DecreaseCountdown", "DecreaseCountdown", "StartingGame" }) app.Run("send " + Hud + " " + e);
         }
 
+        /// <summary>The end screen's Menu button, also before the match has ended (where the screen is hidden).</summary>
         static void ToMenu(App app)
         {
-            app.Run("click " + End + "/Button_Menu");
+            app.Run("send " + Hud + " ExitToMenu");
             app.Run("wait 0.3");
         }
 
@@ -298,7 +299,8 @@ namespace Program.Tests
 
                 app.Run("click " + End + "/Button_Replay");
                 app.Run("wait 1");
-                Sees(app, Hud, "CountdownText \"3\"", "EndScreen\n");
+                Sees(app, Hud, "CountdownText \"3\"");
+                Assert.DoesNotContain("EndScreen", app.Show(Hud));
                 Assert.Equal(100f, Player.health);
                 ToMenu(app);
                 Assert.False(Root(app, "Gameplay"));
@@ -389,6 +391,7 @@ namespace Program.Tests
                     app.Run("wait 0.1");
                 }
                 Assert.True(Player.health <= 0 && Enemy.health > 0);
+                app.Run("wait 1");
                 Assert.Contains("EndScreen <lose>", app.Show(Hud));
                 t = Played(app);
                 Assert.Equal(0.5f * 50000f / (t / 60f + 1f), Score(app), 10f);
