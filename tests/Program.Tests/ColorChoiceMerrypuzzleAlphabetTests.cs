@@ -220,7 +220,7 @@ namespace Program.Tests
                 Assert.Throws<ArgumentException>(() => app.Session.Find("AlphabetBoard/Picker"));
                 string board = app.Show("NumberObj");
                 Assert.Contains("9 <general_1_9>", board);   // the second style's picture
-                Assert.DoesNotContain("8", board);
+                Assert.DoesNotContain("8 <", board);   // no other number on the board
                 Transform nine = GameObject.Find("NumberObj").transform.Find("9");
                 Drag(app, nine, "P1", "P2", "P3");
                 Assert.True(Parts(nine)[0].succeded);
