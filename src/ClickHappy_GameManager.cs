@@ -258,7 +258,7 @@ public class ClickHappy_GameManager : MonoSingleton<ClickHappy_GameManager>
         //如果当前分数比过关分多
         if (CurrentScore >= PassScore)
         {
-            // The game stays running after a win; isStartGame is not cleared here.
+            isStartGame = false;
             ClickHappy.GameEnd(2, CurrentScore, -1);
         }
     }

@@ -208,6 +208,23 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ClickHappyWinStopsTheGameSoTheCountdownCannotTurnItIntoALoss()
+        {
+            using (App app = Open("ClickHappy"))
+            {
+                app.Run(Start);
+                app.Run("wait 2");
+                app.Run("click ClickHappy/Canvas/ChooseImg/btu_start");
+                for (int i = 0; i < 10; i++) Hit(app, 0, true);
+                Assert.Contains("Image_NewRecord", app.Show(End));
+                app.Run("wait 155");   // 15 timeouts would take the 150 back to 0
+                Assert.Contains("Image_NewRecord", app.Show(End));
+                Assert.Contains("SetCurrentScore \"150\"", app.Show(End));
+                Assert.Equal("150", Row(app, "Score"));
+            }
+        }
+
+        [Fact]
         public void ClickHappyTimeoutsAndWrongPicksCostTenAndZeroLoses()
         {
             using (App app = Open("ClickHappy", difficulty: 2))
