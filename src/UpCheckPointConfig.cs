@@ -49,6 +49,7 @@ public class CallBack : HttpCallBack
 
                 SceneManager.LoadScene(sceneName);
                 PlayerPrefs_Tool.BestScoreInit(sceneName);
+                Singleton<PlayerDatManager>.GetInstance().InitGameDate(SetMealMessageConfig.CurrentCourseList[SetMealMessageConfig.CurrentIndex].gId);
 
             }
             else

@@ -25,6 +25,15 @@ namespace Program.Tests
             return user;
         }
 
+        /// <summary>The parent control's "previous lesson", confirmed with the phone's last digits.</summary>
+        static void Prev(App app, string digits)
+        {
+            app.Run("click " + Bar + "Button_ParentsControl");
+            app.Run("click " + Bar + "Button_ParentsControl/ParentsControlManager/Button_PREV");
+            app.Run("type " + Tips + "PREV/InputField_PREV " + digits);
+            app.Run("click " + Tips + "PREV/Button_Yes");
+        }
+
         [Fact]
         public void CurriculumShowsRoundsAndStatus()
         {
@@ -121,18 +130,12 @@ namespace Program.Tests
                 app.LogIn("13500000005");
                 app.StartTraining();
                 Assert.Contains("第二讲", app.Show(Bar + "Dropdown"));
-                app.Run("click " + Bar + "Button_ParentsControl");
-                app.Run("click " + Bar + "Button_ParentsControl/ParentsControlManager/Button_PREV");
-                app.Run("type " + Tips + "PREV/InputField_PREV 123");
-                app.Run("click " + Tips + "PREV/Button_Yes");
+                Prev(app, "123");
                 Assert.Contains("手机号尾数输入错误，请检查！", app.Tips);
                 app.Run("type " + Tips + "PREV/InputField_PREV 111111");
                 app.Run("click " + Tips + "PREV/Button_Yes");
                 Assert.Equal(1, user.Checkpoint);
-                app.Run("click " + Bar + "Button_ParentsControl");
-                app.Run("click " + Bar + "Button_ParentsControl/ParentsControlManager/Button_PREV");
-                app.Run("type " + Tips + "PREV/InputField_PREV 000005");
-                app.Run("click " + Tips + "PREV/Button_Yes");
+                Prev(app, "000005");
                 Assert.Equal(0, user.Checkpoint);
                 Assert.Contains("视功能训练讲解", app.Show(Bar + "Dropdown"));
                 app.Run("click " + Bar + "Button_ParentsControl");
@@ -144,6 +147,29 @@ namespace Program.Tests
                 app.Run("click HomePageManager/HomePagePanel/TaskBox/Image_Curriculum/YesCurriculum/Button_yesCurriculum");
                 app.Run("click " + Panel + "ScrollView/Viewport/Content/DemoCell(Clone)/Rounds/1/play");
                 Assert.Contains("继续开始训练", app.Show(Panel + "TipError"));
+            }
+        }
+
+        [Fact]
+        public void PreviousLessonLogsTheReplayedGameUnderItsOwnId()
+        {
+            using (App app = new App(scene: null))
+            {
+                JsonArray round = app.Store.Plan["rounds"][0].AsArray();
+                round[1]["courseTime"] = "5";
+                app.Store.Plan["rounds"] = new JsonArray(new JsonArray(round[1].DeepClone(), round[2].DeepClone()));
+                Server.User user = app.Store.AddUser("13500000008", "secret1");
+                app.Store.SetPaid("13500000008");
+                user.Checkpoint = 1;
+                app.LogIn("13500000008");
+                app.StartTraining();
+                Assert.Equal("DoodleJump", app.Scene);
+                Prev(app, "000008");
+                Assert.Equal("2048", app.Scene);
+                app.Run("click " + Tips + "GameControl/Button_Close");
+                app.Run("wait 16");   // the 5 s lesson, then its 10 s rest
+                app.Run("click " + Tips + "NextPREV/Button_NextPREV");
+                Assert.Equal("21", app.Store.GameLogs.Single()["curriculumId"]);
             }
         }
 
