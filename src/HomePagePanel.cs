@@ -228,9 +228,7 @@ public class HomePagePanel : MonoBehaviour
         {
             case "1":
                 resultsStr = "今日未训练";
-                // Status "1" checks roundTime against an empty string. The other branches check it
-                // against null.
-                if (Info.roundTime != "")
+                if (Info.roundTime != null)
                 {
                     //今日未训练显示 训练总时间 
                     Text_yesCurriculumTtitle.text = "今日未训练\n总训练时间：" + PC_Tool.GetSecondTrianTimeSecond(float.Parse(Info.roundTime));
