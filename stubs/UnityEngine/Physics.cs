@@ -154,7 +154,7 @@ namespace UnityEngine
         }
     }
 
-    // Only the bounciness acts: a dynamic body pushed out of another collider keeps that part of its speed into it, turned round.
+    // Only the bounciness acts: a dynamic body in contact with another collider keeps that part of its speed into it, turned round.
     public class PhysicsMaterial2D : Object
     {
         public float bounciness { get; set; }
@@ -414,12 +414,12 @@ namespace UnityEngine
                             Send2D(b, "OnCollisionEnter2D", Collision(b, a, vb, va));
                         });
                     }
-                    if (pen > 0f && aDyn != bDyn)
+                    if (aDyn != bDyn)
                     {
-                        // The dynamic one is pushed out of the other and stops moving into it.
+                        // In contact (within the contact offset), the dynamic one is pushed out of the other if they overlap, and stops moving into it.
                         Rigidbody2D body = aDyn ? ra : rb;
                         Vector2 away = aDyn ? n : -n;
-                        body.position += away * pen;
+                        body.position += away * Math.Max(pen, 0f);
                         float into = Vector2.Dot(body.velocity, away);
                         if (into < 0f)
                         {

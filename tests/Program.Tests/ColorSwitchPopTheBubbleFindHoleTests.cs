@@ -261,6 +261,21 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void PopTheBubbleBubbleBouncesOffEveryBlockItTouchesOverSeveralLandings()
+        {
+            using (App app = Open("PTB_StartMenu"))
+            {
+                Rigidbody2D body = Bubble(app).GetComponent<Rigidbody2D>();
+                for (int left = 7; left > 3; left--)
+                {
+                    // The elastic bubble comes back to the very height it was pushed out to: a touch, no overlap.
+                    WaitFor(app, () => Object.FindObjectsOfType<PTBBlock>().Length == left);
+                    Assert.True(body.velocity.y > 5f, "landing " + (8 - left) + " broke the block without a bounce");
+                }
+            }
+        }
+
+        [Fact]
         public void PopTheBubblePausesByKeyResumesByButtonAndEscapeAfterTheEndGoesBack()
         {
             using (App app = Open("PTB_StartMenu"))
