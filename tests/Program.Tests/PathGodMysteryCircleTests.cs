@@ -360,7 +360,7 @@ namespace Program.Tests
             {
                 app.Run("click ScreenManager/Button_Setting");
                 Assert.Contains("SoundSlider [slider 1]", app.Show(Popup));
-                GameObject.Find(Popup + "SoundSlider").GetComponent<Slider>().value = 0.3f;
+                app.Run("choose " + Popup + "SoundSlider 0.3");
                 Assert.Equal(0.3f, GameObject.Find("SoundManager/BGAudioSource").GetComponent<AudioSource>().volume);
                 Assert.Equal(0.3f, PlayerPrefs.GetFloat("IsSoundSave"));
                 app.Run("click " + Popup + "Button_Close");
