@@ -112,11 +112,8 @@ namespace UnityPlayer
                 if (!toggle.interactable) throw new ArgumentException(go.name + " is not interactable");
                 toggle.isOn = !toggle.isOn;
             }
-            PointerEventData data = new PointerEventData(EventSystem.current);
-            foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
-            foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
-            go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
-            go.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
+            Press(go, "down");
+            Press(go, "up");
         }
 
         /// <summary>Half a click: "down" presses the object (its pointer-down handlers and event-trigger entries), "up" releases it.</summary>
@@ -296,6 +293,7 @@ namespace UnityPlayer
             Browser browser = Get<Browser>(go);
             if (browser != null && browser.LastCall != null) yield return "[browser " + browser.LastCall + "]";
         }
+
         /// <summary>Where the object is, whether it can be seen, and a colour that is not white.</summary>
         private static IEnumerable<string> Looks(GameObject go, Text text, Image image, RawImage raw, SpriteRenderer sprite)
         {
