@@ -359,10 +359,10 @@ public class BrainGamesMovingNumbersInterfacePlaceholder : MonoBehaviour
 		correctScreenWidth = screenSizeWidth - txtObjWidth;
 		correctScreenHeight = screenSizeHeight - txtObjHight;
 
-		screenStartPoint_X_Absolute = mainScreen.transform.position.x - correctScreenWidth / 2;
-		screenEndPoint_X_Absolute = mainScreen.transform.position.x + correctScreenWidth / 2;
-		screenStartPoint_Y_Absolute = mainScreen.transform.position.y - correctScreenHeight / 2;
-		screenEndPoint_Y_Absolute = mainScreen.transform.position.y + correctScreenHeight / 2;
+		screenStartPoint_X_Absolute = mainScreen.rect.center.x - correctScreenWidth / 2;
+		screenEndPoint_X_Absolute = mainScreen.rect.center.x + correctScreenWidth / 2;
+		screenStartPoint_Y_Absolute = mainScreen.rect.center.y - correctScreenHeight / 2;
+		screenEndPoint_Y_Absolute = mainScreen.rect.center.y + correctScreenHeight / 2;
 		// txtObjects is null until StartWork runs. The loop in MoveTxtObj would then throw, so
 		// StartWork must run before this component updates.
 		MoveTxtObj(txtObjects);
@@ -437,10 +437,10 @@ public class BrainGamesMovingNumbersInterfacePlaceholder : MonoBehaviour
 		correctScreenWidth = screenSizeWidth - txtObjWidth;
 		correctScreenHeight = screenSizeHeight - txtObjHight;
 
-		screenStartPoint_X_Absolute = mainScreen.transform.position.x - correctScreenWidth / 2;
-		screenEndPoint_X_Absolute = mainScreen.transform.position.x + correctScreenWidth / 2;
-		screenStartPoint_Y_Absolute = mainScreen.transform.position.y - correctScreenHeight / 2;
-		screenEndPoint_Y_Absolute = mainScreen.transform.position.y + correctScreenHeight / 2;
+		screenStartPoint_X_Absolute = mainScreen.rect.center.x - correctScreenWidth / 2;
+		screenEndPoint_X_Absolute = mainScreen.rect.center.x + correctScreenWidth / 2;
+		screenStartPoint_Y_Absolute = mainScreen.rect.center.y - correctScreenHeight / 2;
+		screenEndPoint_Y_Absolute = mainScreen.rect.center.y + correctScreenHeight / 2;
 
 		// Placement needs the clones and the panel bounds computed above, so this call must stay
 		// after both.
