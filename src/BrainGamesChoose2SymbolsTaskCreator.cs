@@ -177,7 +177,7 @@ public class BrainGamesChoose2SymbolsTaskCreator
                     // always exact. For example, 12 gives 1, 2, 3, 4, 6 and 12.
                     List<int> bufferListOfDividers = new List<int>();
 
-                    for (int i = 1; i <= bufferCorrectResult1; i++)
+                    for (int i = 1; i <= Mathf.Max(bufferCorrectResult1, 1); i++)
                     {
                         if (bufferCorrectResult1 % i == 0)
                         {
