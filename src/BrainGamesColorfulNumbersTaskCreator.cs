@@ -99,6 +99,7 @@ public class BrainGamesColorfulNumbersTaskCreator
         // pool shrinks after each share.
         for (int i = 0; i < coloursForGame.Length; i++)
         {
+            if (totalNumbersOnScreen <= 0) break;
             int bufferColorCode = coloursForGame[i];
 
             switch (bufferColorCode)
@@ -146,7 +147,7 @@ public class BrainGamesColorfulNumbersTaskCreator
         // a second time to a randomly chosen colour.
         if (colorForAdditionNumber > 0)
         {
-            int colorForAddition = coloursForGame[secondaryFunctions.CreateRandomNumbers(this.currentColorfulLevel.differentColorsOnScreen, (coloursForGame.Length - 1), true)[0]];
+            int colorForAddition = coloursForGame[secondaryFunctions.CreateRandomNumbers(1, (coloursForGame.Length - 1), true)[0]];
 
             switch (colorForAddition)
             {
