@@ -23,9 +23,9 @@ public class BrainGamesFlashingNumbersTaskCreator
     {
         this.operands = new int[this.currentFlashingNumbersLevel.totalNumbers];
 
-        // Asks the helper for totalNumbers + 1 values and replaces the array made just above.
+        // Asks the helper for totalNumbers values and replaces the array made just above.
         this.operands =
-            secondaryFunctions.CreateRandomNumbers(this.currentFlashingNumbersLevel.totalNumbers + 1, this.currentFlashingNumbersLevel.maxValueOperand, true);
+            secondaryFunctions.CreateRandomNumbers(this.currentFlashingNumbersLevel.totalNumbers, this.currentFlashingNumbersLevel.maxValueOperand, true);
 
         for (int i=0; i < this.operands.Length; i++)
         {

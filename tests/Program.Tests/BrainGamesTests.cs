@@ -298,7 +298,7 @@ namespace Program.Tests
                 {
                     if (Task(app) != "" && (shown.Count == 0 || shown[^1] != Task(app))) shown.Add(Task(app));
                 }
-                Assert.Equal(4, shown.Count);   // level 1 flashes three numbers and one more
+                Assert.Equal(3, shown.Count);   // level 1 flashes its three numbers
                 Assert.Equal(Gm.correctAnswerForTask, shown.Sum(int.Parse));
             }
         }
