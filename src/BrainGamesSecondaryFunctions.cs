@@ -283,7 +283,7 @@ public class BrainGamesSecondaryFunctions {
 
 			int myTemp;
 			for (myTemp = 0; myTemp < equalIntArray.Length; myTemp++) {
-				equalIntArray [myTemp] = myTemp++;
+				equalIntArray [myTemp] = (myTemp < notRepeatValue) ? myTemp : myTemp + 1;
 			}
 		} else {
 			while (i < numberOfValues) {
