@@ -537,7 +537,7 @@ public class LainLianKan_GameManager : MonoSingleton<LainLianKan_GameManager>
                 result = CheckTwoStep(b, comparePointA[i]);
                 if (result)
                 {
-                    drawLine.waypoints.Add(comparePointA[i].transform);
+                    drawLine.waypoints.Insert(drawLine.waypoints.Count - 1, comparePointA[i].transform);
                     drawLine.waypoints.Add(b.transform);
                     return result;
                 }
