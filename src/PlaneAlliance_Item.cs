@@ -31,6 +31,7 @@ public class PlaneAlliance_Item : MonoBehaviour
     }
     private void OnMouseDown()
     {
+        if (!gameManager.IsStartGame) return;
         if (IsPlaneAlliance)
         {
             gameManager.GameOver(true);

@@ -133,6 +133,7 @@ namespace Program.Tests
                 PlaneAlliance_Item odd = Odd(app);
                 Assert.True(odd.IsPlaneAlliance);
                 Click(app, odd);
+                Click(app, Items().First(i => i != odd));   // a leftover after the round is over changes nothing
                 string end = app.Show("Settlement");
                 Assert.Contains("Current_Text \"2\"", end);
                 Assert.Equal(5, PlayerPrefs.GetInt("PlaneAllianceCreatCount"));
