@@ -211,7 +211,7 @@ namespace PopTheBubble
 
 		public void CheckBubbles()
 		{
-			if (FindObjectsOfType(typeof(PTBBubble)).Length == 0)
+			if (!isGameOver && FindObjectsOfType(typeof(PTBBubble)).Length == 0)
 			{
 				LevelUp();
 			}

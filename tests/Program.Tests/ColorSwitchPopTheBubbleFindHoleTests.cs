@@ -251,6 +251,8 @@ namespace Program.Tests
                 Assert.Equal("BubbleBounce", bubble.GetComponent<Animator>().CurrentState);
                 WaitFor(app, () => Shown(Ptb + "GameOverCanvas"));
                 Assert.True(bubble == null && !Shown(Ptb + "GameCanvas"));
+                app.Run("wait 2");
+                Assert.Null(Object.FindObjectOfType<PTBBubble>());   // no level up after the game is over
                 Has(app, Ptb + "GameOverCanvas", "TextScore \"分数： 0\"", "TextHighScore \"最佳分数：7\"");
                 app.Run("click " + Ptb + "GameOverCanvas/Button_Ranking");
                 Has(app, "Settlement", "Text_Title \"泡泡射击排行榜\"", "Current_Text \"0\"");
