@@ -228,6 +228,8 @@ public class ResourceManager : Singleton<ResourceManager>
             return ab.LoadAsset<T>(abName);
         }
         ab = _resourceLoader.LoadFromFile(path);
+        if (ab == null)
+            return null;
         _ABDic.Add(path, ab);
         return ab.LoadAsset<T>(abName);
     }
@@ -242,6 +244,8 @@ public class ResourceManager : Singleton<ResourceManager>
             return ab.LoadAllAssets<T>();
         }
         ab = _resourceLoader.LoadFromFile(path);
+        if (ab == null)
+            return null;
         _ABDic.Add(path, ab);
 
         return ab.LoadAllAssets<T>();
