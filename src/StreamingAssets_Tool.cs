@@ -95,7 +95,7 @@ public class StreamingAssets_Tool : MonoBehaviour
             using (UnityWebRequest request = UnityWebRequestMultimedia.GetAudioClip(url, AudioType.UNKNOWN))
             {
                 yield return request.SendWebRequest();
-                if (request.isDone)
+                if (request.isDone && string.IsNullOrEmpty(request.error))
                 {
                     clip = DownloadHandlerAudioClip.GetContent(request);
                     _streamingAssetsObject.Add(url, clip);
@@ -120,7 +120,7 @@ public class StreamingAssets_Tool : MonoBehaviour
             using (UnityWebRequest request = UnityWebRequestMultimedia.GetAudioClip(url, AudioType.UNKNOWN))
             {
                 yield return request.SendWebRequest();
-                if (request.isDone)
+                if (request.isDone && string.IsNullOrEmpty(request.error))
                 {
                     audio = DownloadHandlerAudioClip.GetContent(request);
                     _streamingAssetsObject.Add(url, audio);
@@ -151,7 +151,7 @@ public class StreamingAssets_Tool : MonoBehaviour
                 using (UnityWebRequest request = UnityWebRequestMultimedia.GetAudioClip(vv, AudioType.UNKNOWN))
                 {
                     yield return request.SendWebRequest();
-                    if (request.isDone)
+                    if (request.isDone && string.IsNullOrEmpty(request.error))
                     {
                         clip = DownloadHandlerAudioClip.GetContent(request);
                         _streamingAssetsObject.Add(vv, clip);
