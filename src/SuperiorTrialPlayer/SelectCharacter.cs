@@ -164,9 +164,8 @@ namespace SuperiorTrialPlayer
             Names[characterID].SetActive(true);
             Names[prevID].SetActive(false);
             DemoCharacter.GetComponent<Player>().SetNewCharacter(characterID);
-            // Stats are read using convCharacterID, not characterID, so they line up only when
-            // both counts match.
-            characterSelectStats.ChangeTexts(convCharacterID);
+            // Stats are read using characterID, the data index, not the display index.
+            characterSelectStats.ChangeTexts(characterID);
         }
 
         public void SelectCharacterButton()
