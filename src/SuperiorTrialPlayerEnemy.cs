@@ -308,9 +308,9 @@ public class SuperiorTrialPlayerEnemy : MonoBehaviour, SuperiorTrialPlayerIStart
     {
         if (playerBullets.Count > 0)
         {
-            // Starts from the first bullet even if it is far or not heading here, so the closing
-            // check below has to test it again.
-            GameObject closestBullet = playerBullets[0];
+            // Starts empty and takes only bullets that are close and heading here; the closing
+            // check below tests the chosen one again.
+            GameObject closestBullet = null;
             foreach (GameObject bullet in playerBullets) //This foreach finds a bullet that is close to it and is heading towards it
             {
                 if ((bullet.transform.position - transform.position).magnitude < maxDistance)
@@ -321,7 +321,7 @@ public class SuperiorTrialPlayerEnemy : MonoBehaviour, SuperiorTrialPlayerIStart
                     {
                         if (Physics2D.Raycast((Vector2)bullet.transform.position, bullet.GetComponent<Rigidbody2D>().velocity, 50f, enemyLayer.value).transform.gameObject == gameObject)
                         {
-                            if ((bullet.transform.position - transform.position).magnitude < (closestBullet.transform.position - transform.position).magnitude)
+                            if (closestBullet == null || (bullet.transform.position - transform.position).magnitude < (closestBullet.transform.position - transform.position).magnitude)
                             {
                                 closestBullet = bullet;
                             }
@@ -329,7 +329,7 @@ public class SuperiorTrialPlayerEnemy : MonoBehaviour, SuperiorTrialPlayerIStart
                     }
                 }
             }
-            if ((closestBullet.transform.position - transform.position).magnitude < maxDistance)
+            if (closestBullet != null && (closestBullet.transform.position - transform.position).magnitude < maxDistance)
             {
                 if (Physics2D.Raycast((Vector2)closestBullet.transform.position, closestBullet.GetComponent<Rigidbody2D>().velocity, 50f, enemyLayer.value).transform != null)
                 {

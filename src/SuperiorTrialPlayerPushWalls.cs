@@ -19,8 +19,8 @@ public class SuperiorTrialPlayerPushWalls : MonoBehaviour, SuperiorTrialPlayerIS
     SuperiorTrialPlayerRandomEvents re;
 
     /// <summary>
-    /// The event generator is looked up after 1 s. Until then re is null, and OnTriggerStay2D would
-    /// throw if a fighter touched the wall.
+    /// The event generator is looked up after 1 s. Until then re is null, and the walls push as
+    /// with the open-border event off.
     /// </summary>
     public void StartGame ()
     {
@@ -35,7 +35,7 @@ public class SuperiorTrialPlayerPushWalls : MonoBehaviour, SuperiorTrialPlayerIS
     void OnTriggerStay2D(Collider2D other)
     {
         // Walls push only while the open-border event is off.
-        if (re.CanTeleport == false)
+        if (re == null || re.CanTeleport == false)
         {
             if (other.GetComponent<SuperiorTrialPlayerEnemy>() != null || other.GetComponent<SuperiorTrialPlayerPlayer>() != null)
             {

@@ -45,7 +45,7 @@ namespace SuperiorTrialPlayer
                 // become plain "Bullet".
                 ChangeBulletTags(other.tag);
 
-                if (re.CanTeleport)
+                if (re != null && re.CanTeleport)
                 {
                     // The offset is always added, never mirrored, so each wall relies on its
                     // serialized signs to send fighters across the arena.
@@ -64,7 +64,7 @@ namespace SuperiorTrialPlayer
                     }
                 }
 
-                if (!re.CanTeleport)
+                if (re == null || !re.CanTeleport)
                 {
                     // With teleport off, the move is scaled by 0.8; with the defaults that is 8.4
                     // by 4.4, which keeps the fighter inside the arena.
