@@ -7,6 +7,7 @@ public class SuperiorTrialPlayerPlazmaBallDamage : MonoBehaviour
     public float cooldown = 0.5f;
     private float time;
     private bool isEnemy;
+    private float lastHitStep = -1f;
 
     // Update is called once per frame
     void Update()
@@ -26,8 +27,9 @@ public class SuperiorTrialPlayerPlazmaBallDamage : MonoBehaviour
             isEnemy = true;
             // After the first contact frame, the target takes damage every cooldown seconds while
             // it stays in the trigger.
-            if (time > cooldown)
+            if (time > cooldown || lastHitStep == Time.fixedTime)
             {
+                lastHitStep = Time.fixedTime;
                 SuperiorTrialPlayerEnemy enemy = other.GetComponent<SuperiorTrialPlayerEnemy>();
                 if (enemy != null)
                 {
