@@ -144,6 +144,7 @@ public class SuperiorTrialPlayerRandomEvents : MonoBehaviour, SuperiorTrialPlaye
         DestroyRandomExplosions();
         DestroyVolcano();
         CancelInvoke("GenerateRandomEvent");
+        CancelInvoke("Stop");
     }
 
     void GenerateRandomEvent()
