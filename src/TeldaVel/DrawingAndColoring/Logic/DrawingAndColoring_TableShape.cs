@@ -15,9 +15,19 @@ namespace TeldaVel.DrawingAndColoring.Logic
             if (ID == -1)
             {
                 string[] names = this.gameObject.name.Split('-');
-                if (names != null)
+                if (names != null && names.Length > 1)
                 {
-                    ID = int.Parse(names[1]);
+                    string idText = names[1].Trim();
+                    int end = 0;
+                    while (end < idText.Length && char.IsDigit(idText[end]))
+                    {
+                        end++;
+                    }
+                    int parsedID;
+                    if (int.TryParse(idText.Substring(0, end), out parsedID))
+                    {
+                        ID = parsedID;
+                    }
                 }
             }
         }
