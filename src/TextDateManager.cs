@@ -11,8 +11,8 @@ using UnityEngine.UI;
 public class TextDateManager
 {
     /// <summary>
-    /// The cache is filled either by loading the file or by writes, so after a write made before
-    /// any read, GetText skips loading and misses other keys in the file.
+    /// The cache is filled by loading the file once, before the first read or write, and then by
+    /// writes.
     /// </summary>
     private static Dictionary<string, string> _dictLang = new Dictionary<string, string>();
 
@@ -24,6 +24,7 @@ public class TextDateManager
         String fileName = ResourceConst.EnvironmentPath.MyTxtByFileStream;
 
         string[] txtAry = null; //存储txt每行的字符串
+        LoadTxt();
 
         if (!File.Exists(fileName))//如果txt文件不存在就创建这个文件
         {
@@ -41,9 +42,8 @@ public class TextDateManager
             for (int i = 0; i < len; i++)
             {
                 string[] vs = vsLine[i].Split("=".ToCharArray(), 2);
-                // Keys are compared untrimmed here, so "a =1" does not match key "a" and a second
-                // line is appended.
-                if (vs.Length == 2 && vs[0] == key)
+                // Keys are compared trimmed here, so "a =1" matches key "a".
+                if (vs.Length == 2 && vs[0].Trim() == key)
                 {
                     vsLine[i] = vs[0].Trim() + "=" + value;//把这一整行的txt直接修改
                     _dictLang[key] = value;//若字典中有，则替换掉
@@ -62,9 +62,8 @@ public class TextDateManager
                     newVsLine[h] = vsLine[h];
                 }
                 newVsLine[vsLine.Length] = key + "=" + value;
-                // Add throws if the cache already holds this key, for example when the file line
-                // had spaces around the key.
-                _dictLang.Add(key, value);
+                // The cache entry is set or replaced.
+                _dictLang[key] = value;
                 txtAry = newVsLine;
             }
         }
@@ -78,7 +77,7 @@ public class TextDateManager
     /// <returns>值</returns>
     public static string GetText(string name)
     {
-        if (_dictLang.Count <= 0)
+        if (_needLoad)
         {
             LoadTxt();
         }
@@ -109,7 +108,7 @@ public class TextDateManager
                 string[] vs = vsLine[i].Split("=".ToCharArray(), 2);
                 if (vs.Length == 2)
                 {
-                    if (_dictLang.ContainsKey(vs[0]))
+                    if (_dictLang.ContainsKey(vs[0].Trim()))
                     {
                         Debug.LogError("key error :" + vs[0]);
                         continue;
