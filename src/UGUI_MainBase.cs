@@ -84,9 +84,12 @@ public class UGUI_MainBase : MonoBehaviour
         // doubles as the display title.
         if (ob == null)
         {
-            Text_Title.text = gameConfigDate.PlayerPrefsName;
+            if (Text_Title != null)
+                Text_Title.text = gameConfigDate.PlayerPrefsName;
             return;
         }
+        if (Image_Title == null)
+            return;
         Image_Title.sprite = ob;
         Image_Title.SetNativeSize();
     }
@@ -160,18 +163,18 @@ public class UGUI_MainBase : MonoBehaviour
     //皮肤选择
     void SkinsDropdownClick(int arg0)
     {
-        // These handlers save under the active scene name, while SetDropdown and OnButtonStartGame
-        // read under PlayerPrefsName; the two only meet when both strings are equal.
-        PlayerPrefs.SetInt(SceneManager.GetActiveScene().name + "SkinsDropdown", arg0);
+        // These handlers save under PlayerPrefsName, the same prefix SetDropdown and
+        // OnButtonStartGame read under.
+        PlayerPrefs.SetInt(gameConfigDate.PlayerPrefsName + "SkinsDropdown", arg0);
     }
     //难度选择
     void DifficultyDropdownClick(int arg0)
     {
-        PlayerPrefs.SetInt(SceneManager.GetActiveScene().name + "DifficultyDropdown", arg0);
+        PlayerPrefs.SetInt(gameConfigDate.PlayerPrefsName + "DifficultyDropdown", arg0);
     }
     //关卡切换
     void LevelDropdownClick(int arg0)
     {
-        PlayerPrefs.SetInt(SceneManager.GetActiveScene().name + "LevelDropdown", arg0);
+        PlayerPrefs.SetInt(gameConfigDate.PlayerPrefsName + "LevelDropdown", arg0);
     }
 }

@@ -298,6 +298,9 @@ namespace Program.Tests
                 Assert.Contains("Pop_Game", app.Scene);
                 Begin(app, 0, 0, 0);
                 Assert.Equal(25, Gm.sweets.Cast<Pop_GameSweet>().Count(s => s.Type != Sweets.EMPTY));
+                app.Run("click UGUICommonControl/GamePanel/RightControl/Button_SetMain");
+                Begin(app, 0, 0, 1);   // the menu's choice is kept under the config's name, which the start reads
+                Assert.Contains("Text_PassScore \"第2关\"", app.Show(Hud));
             }
         }
 
