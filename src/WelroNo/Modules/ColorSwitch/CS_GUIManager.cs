@@ -145,9 +145,9 @@ namespace WelroNo.Modules.ColorSwitch
 
         IEnumerator ExecuteLoadURL()
         {
-            while (delayTime + loadDelay > Time.realtimeSinceStartup)
+            while (delayTime + loadDelay > Time.unscaledTime)
             {
-                yield return new WaitForFixedUpdate();
+                yield return new WaitForEndOfFrame();
             }
 
             Time.timeScale = 1f;
