@@ -125,7 +125,7 @@ public class WhackMole_GameManager : MonoSingleton<WhackMole_GameManager>
         RandTimeRange = tipsConfig.RandTimeRange;
         ClickWaitTime = tipsConfig.ClickWaitTime;
         this.Level = Level;
-        whackMole_FGUI.SetGameValue(0, "0", false);
+        whackMole_FGUI.SetGameValue(0, Score.ToString(), false);
         // Items check IsStartGame every frame, so moles start only after the config is applied.
         IsStartGame = true;
         OpenLevel();
