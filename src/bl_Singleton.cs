@@ -30,9 +30,13 @@ public class bl_Singleton<T> : MonoBehaviour where T : bl_Singleton<T>
                     else
                     {
                         Debug.LogError("You have more than one " + typeof(T).Name + " in the scene. You only need 1, it's a singleton!");
+                        _mInstance = _managerS[0];
                         foreach (var script in _managerS)
                         {
-                            Destroy(script.gameObject);
+                            if (script.gameObject != _mInstance.gameObject)
+                                Destroy(script.gameObject);
+                            else if (script != _mInstance)
+                                Destroy(script);
                         }
                     }
                 }
