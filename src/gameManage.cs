@@ -55,6 +55,7 @@ public class gameManage : MonoBehaviour {
 		player.fireOff();
 	}
 	public void btnRestart(){
+		Time.timeScale = 1f;
 		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 	}
 	public void btnPause(){
