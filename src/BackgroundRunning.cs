@@ -109,8 +109,8 @@ public class BackgroundRunning : MonoBehaviour
             case BGType.Forward:
                 img_BG.sprite = null;
                 var a = img_BG.color.a;
-                // Only RGB comes from SetBGColor; the existing alpha is kept.
-                img_BG.color = new Color(SetBGColor().r, SetBGColor().g, SetBGColor().b, a);
+                // Only RGB comes from GetBGColor; the existing alpha is kept.
+                img_BG.color = new Color(GetBGColor().r, GetBGColor().g, GetBGColor().b, a);
                 img_Spiral.sprite = sprite;//螺旋图：顺时针
                 img_Spiral.transform.localPosition = new Vector3(0, 81, 0);
                 // This rotates by one frame's worth only; the continuous spin happens in Update.
@@ -119,7 +119,7 @@ public class BackgroundRunning : MonoBehaviour
             case BGType.Reverse:
                 img_BG.sprite = null;
                 var b = img_BG.color.a;
-                img_BG.color = new Color(SetBGColor().r, SetBGColor().g, SetBGColor().b, b);
+                img_BG.color = new Color(GetBGColor().r, GetBGColor().g, GetBGColor().b, b);
                 img_Spiral.sprite = sprite;//螺旋图：反向
                 img_Spiral.transform.localPosition = new Vector3(0, 81, 0);
                 img_Spiral.transform.Rotate(-Vector3.forward * BGSpeed * Time.deltaTime);
@@ -136,7 +136,7 @@ public class BackgroundRunning : MonoBehaviour
     /// 设置背景色
     /// </summary>
     /// <returns></returns>
-    private Color SetBGColor()
+    private Color GetBGColor()
     {
         // Order matters: "_blackandwhite" also contains "_black", so it must be tested first to
         // get white rather than black.

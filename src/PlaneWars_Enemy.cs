@@ -26,18 +26,18 @@ public class PlaneWars_Enemy : MonoBehaviour
         X = gameManager.PointRect.x;
         Y = gameManager.PointRect.y;
 
-        Vector3 Vector3=Vector3.zero;
+        Vector3 spawnPos=Vector3.zero;
 
         // Relies on enum order: Enemy1 to Boss1 drop from above the screen, and anything after
         // Boss1 patrols sideways at y = 2.
         if (EnemyType<=PlaneWars_EnemyType.Boss1)
         {
-            Vector3 = new Vector3(Random.Range(-X + Width, X - Width), Random.Range(Y + Height, 2 * Y), 0);
+            spawnPos = new Vector3(Random.Range(-X + Width, X - Width), Random.Range(Y + Height, 2 * Y), 0);
         }
         else
         {
             
-            Vector3 = new Vector3(Random.Range(X - Width, -X + Width), 2, 0);
+            spawnPos = new Vector3(Random.Range(X - Width, -X + Width), 2, 0);
             if (Random.Range(0,2)==0)
             {
                 // Movement subtracts vector, so right here means starting leftward.
@@ -48,7 +48,7 @@ public class PlaneWars_Enemy : MonoBehaviour
                 vector = -Vector3.right;
             }
         }
-        transform.position = Vector3;
+        transform.position = spawnPos;
         // bloom is the live hit count, while Bloom stays the configured maximum.
         bloom = Bloom;
     }

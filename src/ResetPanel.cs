@@ -270,7 +270,7 @@ public class ResetPanel : MonoBehaviour
         MonoSingleton<LoginRegisterManager>.Instance.PlaySMAudio("ButtonClick");
 
         //预留变量(用来判断是否失败)
-        bool isPassword = false;
+        bool isAccount = false;
 
         //判断账户是否正确
         if (InputField_Account.text == null || InputField_Account.text == "")
@@ -279,11 +279,11 @@ public class ResetPanel : MonoBehaviour
         }
         else
         {
-            isPassword = PC_Tool.IsPhoneNumber(InputField_Account.text);
+            isAccount = PC_Tool.IsPhoneNumber(InputField_Account.text);
         }
 
         //判断布尔变量
-        if (isPassword == false)
+        if (isAccount == false)
         {
             return;
         }

@@ -25,7 +25,7 @@ public class TipPerfabManager : MonoSingleton<TipPerfabManager>
         {
             if (!TipPerfabOjb[i].gameObject.activeInHierarchy)
             {
-                RnuTip(TipPerfabOjb[i].transform, tip);
+                RunTip(TipPerfabOjb[i].transform, tip);
                 TipPerfabOjb[i].SetActive(true);
                 return;
             }
@@ -34,26 +34,26 @@ public class TipPerfabManager : MonoSingleton<TipPerfabManager>
         GameObject go = Instantiate(TipPerfab, transform);
         TipPerfabOjb.Add(go);
         go.SetActive(true);
-        RnuTip(go.transform, tip);
+        RunTip(go.transform, tip);
     }
 
-    private void RnuTip(Transform tran,string tip)
+    private void RunTip(Transform tran,string tip)
     {
         // Reset to the centre so a reused tip starts its rise from the same point.
         tran.localPosition = Vector3.zero;
         Text Text = tran.Find("Text").GetComponent<Text>();
         Text.text = tip;
-        float _tmp = 0;
+        float heightDivisor = 0;
         if (Screen.fullScreen)
         {
-            _tmp = 6;
+            heightDivisor = 6;
         }
         else
         {
-            _tmp = 4;
+            heightDivisor = 4;
         }
         // The tip rises by a sixth of screen height in fullscreen, a quarter in a window (768 high
         // → 192), over 1.2 s, then hides and returns to the pool.
-        tran.DOLocalMoveY(Screen.height / _tmp, 1.2f).OnComplete(() => { tran.gameObject.SetActive(false); });
+        tran.DOLocalMoveY(Screen.height / heightDivisor, 1.2f).OnComplete(() => { tran.gameObject.SetActive(false); });
     }
 }

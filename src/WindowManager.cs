@@ -12,7 +12,7 @@ using static CustomConfiguration;
 /// </summary>
 public class WindowManager : MonoBehaviour
 {
-    bool ischange = false;
+    bool isWindowed = false;
     private Button Button_Minimize, Button_Maximize, Button_Shutdown, Button_NowVersions,Button_CurVersions;
     private Image Image_Maximize;
     public Sprite Maximize, Restore;
@@ -79,20 +79,19 @@ public class WindowManager : MonoBehaviour
         StopAllCoroutines();
     }
 
-    int _Txtwith = 1024, _Txtheight = 768;
+    int _windowWidth = 1024, _windowHeight = 768;
     private void Start()
     {
         Resolution[] resolutions = Screen.resolutions;           //分辨率数组
         // The last entry, which Unity lists as the largest, is taken as the display size for
         // fullscreen and for centring.
-        _posX = resolutions[resolutions.Length - 1].width;
-        _posY = resolutions[resolutions.Length - 1].height;
+        _screenWidth = resolutions[resolutions.Length - 1].width;
+        _screenHeight = resolutions[resolutions.Length - 1].height;
         if (!Screen.fullScreen)
         {
-            // ischange true means windowed, false means fullscreen.
-            ischange = true;
+            isWindowed = true;
             Image_Maximize.sprite = Maximize;
-            Screen.SetResolution(_Txtwith, _Txtheight, false);
+            Screen.SetResolution(_windowWidth, _windowHeight, false);
             // user32 calls exist only on Windows, so macOS skips repositioning.
             if (Application.platform != RuntimePlatform.OSXPlayer)
             {
@@ -101,7 +100,7 @@ public class WindowManager : MonoBehaviour
         }
         else
         {
-            ischange = false;
+            isWindowed = false;
             Image_Maximize.sprite = Restore;
         }
     }
@@ -112,27 +111,27 @@ public class WindowManager : MonoBehaviour
         {
             if (info.version != null || info.version!= "")
             {
-                int _cv = 0,_uv=0;
+                int serverVersion = 0,appVersion=0;
                 try
                 {
                     // Both versions must be plain integers. If Application.version fails to parse,
                     // both values stay 0 and no update is offered.
-                    _uv = int.Parse(Application.version);
-                    _cv = int.Parse(info.version);
+                    appVersion = int.Parse(Application.version);
+                    serverVersion = int.Parse(info.version);
                 }
                 catch (System.Exception)
                 {
                 }
-                Text_CurVersions.text = "软件版本号:2." + PC_Tool.SetVersionsText(_uv);
+                Text_CurVersions.text = "软件版本号:2." + PC_Tool.SetVersionsText(appVersion);
                 // The update link appears only when the server version is strictly greater.
-                if (_cv <= _uv)
+                if (serverVersion <= appVersion)
                 {
                     Text_NowVersions.gameObject.SetActive(false);
                 }
                 else
                 {
                     Text_NowVersions.gameObject.SetActive(true);
-                    Text_NowVersions.text = "有更新:点我更新最新版本2." + PC_Tool.SetVersionsText(_cv);
+                    Text_NowVersions.text = "有更新:点我更新最新版本2." + PC_Tool.SetVersionsText(serverVersion);
                 }
             }
             IsVersions = false;
@@ -154,11 +153,11 @@ public class WindowManager : MonoBehaviour
     //最大化按钮
     void MaximzeBtn_Click()
     {
-        ischange = !ischange;
-        if (ischange)
+        isWindowed = !isWindowed;
+        if (isWindowed)
         {
             Image_Maximize.sprite = Maximize;
-            Screen.SetResolution(_Txtwith, _Txtheight,false);
+            Screen.SetResolution(_windowWidth, _windowHeight,false);
             if(Application.platform != RuntimePlatform.OSXPlayer)
             {
                 StartCoroutine("Setposition");
@@ -171,13 +170,13 @@ public class WindowManager : MonoBehaviour
             if (Application.platform != RuntimePlatform.OSXPlayer)
             {
                 // Fullscreen uses the display's largest resolution.
-                Screen.SetResolution(_posX, _posY, true);
+                Screen.SetResolution(_screenWidth, _screenHeight, true);
                 Screen.fullScreen = true;
             }
         }
     }
 
-    int _posX, _posY;
+    int _screenWidth, _screenHeight;
     IEnumerator Setposition()
     {
         // Unity applies SetResolution at frame end. The wait lets the 1024x768 size take effect
@@ -188,7 +187,7 @@ public class WindowManager : MonoBehaviour
 
         // This centres the window. On a 1920x1080 display: X=(1920-1024)/2=448,
         // Y=(1080-768)/2=156.
-        SetWindowPos(GetForegroundWindow(), 0, (_posX - _Txtwith) / 2, (_posY - _Txtheight) / 2, _Txtwith, _Txtheight, SWP_SHOWWINDOW);
+        SetWindowPos(GetForegroundWindow(), 0, (_screenWidth - _windowWidth) / 2, (_screenHeight - _windowHeight) / 2, _windowWidth, _windowHeight, SWP_SHOWWINDOW);
     }
 
     private void NowVersions_Click()

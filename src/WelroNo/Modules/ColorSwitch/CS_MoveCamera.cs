@@ -40,9 +40,8 @@ namespace WelroNo.Modules.ColorSwitch
             {
                 if (playerObject.transform.position.y > transform.position.y)
                 {
-                    // Despite its name, x holds the smoothed y position.
-                    float x = Mathf.SmoothDamp(transform.position.y, playerObject.transform.position.y, ref velocity.y, smoothTime);
-                    transform.position = new Vector3(transform.position.x, x, transform.position.z);
+                    float newY = Mathf.SmoothDamp(transform.position.y, playerObject.transform.position.y, ref velocity.y, smoothTime);
+                    transform.position = new Vector3(transform.position.x, newY, transform.position.z);
                 }
             }
         }
