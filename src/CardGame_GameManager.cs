@@ -154,7 +154,7 @@ public class CardGame_GameManager : MonoSingleton<CardGame_GameManager>
     private void RandomCards(int index)
     {
         List<Sprite> NewCards = CardGame_Tool.ListRandom();
-        List<int> TextReorder = new List<int>();/*决定显示先后顺序*/
+        List<int> spriteOrder = new List<int>();/*决定显示先后顺序*/
         cards = _GameLevel.GetCurrentLevelLists(Level);
         // With fewer sprites than cards, pairs are chosen at random and a sprite may repeat.
         // Otherwise card i gets sprite i/2, so 18 cards use sprites 0 to 8 twice each.
@@ -163,8 +163,8 @@ public class CardGame_GameManager : MonoSingleton<CardGame_GameManager>
             for (int i = 0; i < index / 2; i++)
             {
                 int IndexOf = Random.Range(0, NewCards.Count);
-                TextReorder.Add(IndexOf);
-                TextReorder.Add(IndexOf);
+                spriteOrder.Add(IndexOf);
+                spriteOrder.Add(IndexOf);
 
             }
         }
@@ -173,14 +173,14 @@ public class CardGame_GameManager : MonoSingleton<CardGame_GameManager>
             for (int i = 0; i < index; i++)
             {
                 int IndexOf = Mathf.FloorToInt(i / 2);
-                TextReorder.Add(IndexOf);
+                spriteOrder.Add(IndexOf);
             }
         }
-        TextReorder = CardGame_Tool.ArrayRandom(TextReorder);
+        spriteOrder = CardGame_Tool.ArrayRandom(spriteOrder);
         for (int i = 0; i < index; i++)
         {
             // Needs the level object to have at least index cards.
-            cards[i].SetSpriteOrIndex(TextReorder[i], NewCards[TextReorder[i]]);
+            cards[i].SetSpriteOrIndex(spriteOrder[i], NewCards[spriteOrder[i]]);
         }
     }
 

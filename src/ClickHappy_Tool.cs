@@ -48,11 +48,11 @@ public static class ClickHappy_Tool
     /// </summary>
     public static List<Clickhappy_Item> LevelRandom(int count)
     {
-        List<Clickhappy_Item> itemsorn = ListRandom(clickhappy_ItemList);
+        List<Clickhappy_Item> shuffledItems = ListRandom(clickhappy_ItemList);
         List<Clickhappy_Item> vos = new List<Clickhappy_Item>();
         for (int i = 0; i < count; i++)
         {
-            vos.Add(itemsorn[i]);
+            vos.Add(shuffledItems[i]);
         }
         return vos;
     }

@@ -45,14 +45,14 @@ public class ColorChoice_Manager : MonoSingleton<ColorChoice_Manager>
         };
         TrueAudioClips = new List<AudioClip>();
         StartCoroutine(StreamingAssets_Tool.LoadAudioClip(trues, TrueAudioClips));
-        List<string> chucker = new List<string>
+        List<string> falses = new List<string>
         {
             path + "Wrong0",
             path + "Wrong1",
             path + "Wrong2"
         };
         FlaseAudioClips = new List<AudioClip>();
-        StartCoroutine(StreamingAssets_Tool.LoadAudioClip(chucker, FlaseAudioClips));
+        StartCoroutine(StreamingAssets_Tool.LoadAudioClip(falses, FlaseAudioClips));
 
         StartCoroutine(StreamingAssets_Tool.LoadAudioClip(new List<string> { path + "Win" }, WinAudioClips));
 

@@ -215,16 +215,14 @@ public class LainLianKan_GameManager : MonoSingleton<LainLianKan_GameManager>
                 }
                 else
                 {
-                    // Inside this branch y is a local random index that hides the board height
-                    // field.
-                    int y = Mathf.FloorToInt((float)Random.Range(0, tiles.Count));
+                    int pick = Random.Range(0, tiles.Count);
 
-                    tiles[y].transform.SetParent(TilePrefabSpown);
-                    tiles[y].transform.localPosition = new Vector3(j, k, 0);
-                    tiles[y].transform.localScale = Vector3.one;
-                    tiles[y].pos = new Vector2(j, k);
-                    _tiles.Add(tiles[y]);
-                    tiles.RemoveAt(y);
+                    tiles[pick].transform.SetParent(TilePrefabSpown);
+                    tiles[pick].transform.localPosition = new Vector3(j, k, 0);
+                    tiles[pick].transform.localScale = Vector3.one;
+                    tiles[pick].pos = new Vector2(j, k);
+                    _tiles.Add(tiles[pick]);
+                    tiles.RemoveAt(pick);
                 }
                 j++;
             }

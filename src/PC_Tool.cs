@@ -64,18 +64,18 @@ public static class PC_Tool
     /// </summary>
     public static string GetTrianTime(string time)
     {
-        int m = 0;
+        int hh = 0;
         int mm = 0;
         if (time == null || time == "")
         {
-            return $"{m.ToString("00")}:{mm.ToString("00")}";
+            return $"{hh.ToString("00")}:{mm.ToString("00")}";
         }
         else
         {
             int t = int.Parse(time) / 1000;
-            m = t / 60 / 60;
+            hh = t / 60 / 60;
             mm = t / 60 % 60;
-            return $"{m.ToString("00")}:{mm.ToString("00")}";
+            return $"{hh.ToString("00")}:{mm.ToString("00")}";
         }
     }
 

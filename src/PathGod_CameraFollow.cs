@@ -30,11 +30,11 @@ public class PathGod_CameraFollow : MonoBehaviour
 	{
 		if (target != null) {
 			float x = Mathf.SmoothDamp (base.transform.position.x, target.position.x - offset.x, ref velocity.x, 0.05f);
-			float num = Mathf.SmoothDamp (base.transform.position.y, target.position.y - offset.y - 0f, ref velocity.y, 0.05f);
+			float y = Mathf.SmoothDamp (base.transform.position.y, target.position.y - offset.y - 0f, ref velocity.y, 0.05f);
 			// The position is only written when the new y is higher, so the camera never follows
 			// downward, and x holds still while it does not rise.
-			if (num > base.transform.position.y) {
-				base.transform.position = new Vector3 (x, num, base.transform.position.z);
+			if (y > base.transform.position.y) {
+				base.transform.position = new Vector3 (x, y, base.transform.position.z);
 			}
 		}
 	}

@@ -52,10 +52,10 @@ public class VisionFileCardPanel : MonoBehaviour
 
         // Rows hold two records each, 170 units per row. For example, 5 records give 5/2 = 2 and a
         // height of 170*3 = 510; 4 records also give 510.
-        int constantX = userInfos.Count / 2;
+        int fullRows = userInfos.Count / 2;
         //角色数量 
         //80 + 90
-        Content.sizeDelta = new Vector2(Content.sizeDelta.x, 170*(constantX+1));
+        Content.sizeDelta = new Vector2(Content.sizeDelta.x, 170*(fullRows+1));
 
         // Each call adds new clones on top of any already under Content, so calling it twice shows
         // every record twice.

@@ -118,12 +118,12 @@ public class WhackMole_GameManager : MonoSingleton<WhackMole_GameManager>
     {
         this.SkinFilePath = SkinFilePath;
         // Score starts from the config value, so a game can begin above zero.
-        WhackMoleConfig tipsConfig = DifficultyManager.GetInstance().LoadDifficultyConfigDate<WhackMoleConfig>(ResourceConst.JSONCONFIG.WhackMoleConfig, Difficulty, StreamingAssetsTextType.Json);
+        WhackMoleConfig config = DifficultyManager.GetInstance().LoadDifficultyConfigDate<WhackMoleConfig>(ResourceConst.JSONCONFIG.WhackMoleConfig, Difficulty, StreamingAssetsTextType.Json);
 
-        Score = tipsConfig.Score;
-        PassScore = tipsConfig.PassScore;
-        RandTimeRange = tipsConfig.RandTimeRange;
-        ClickWaitTime = tipsConfig.ClickWaitTime;
+        Score = config.Score;
+        PassScore = config.PassScore;
+        RandTimeRange = config.RandTimeRange;
+        ClickWaitTime = config.ClickWaitTime;
         this.Level = Level;
         whackMole_FGUI.SetGameValue(0, Score.ToString(), false);
         // Items check IsStartGame every frame, so moles start only after the config is applied.

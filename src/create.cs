@@ -18,7 +18,7 @@ public class create : MonoBehaviour {
 
 	private float timeTemp;
 	private Transform player;
-	private float playerPosZ;
+	private float nextSpawnZ;
 	void Start () {
 		// Pre-spawns whole segments from z=0: preload 100 with length 15 gives floor(6.67)=6
 		// pieces at 0, 15 … 75.
@@ -29,7 +29,7 @@ public class create : MonoBehaviour {
 		}
 		player = GameObject.FindGameObjectWithTag("player").transform;
 		// The first new segment is spawned once the player passes one segment length.
-		playerPosZ = holeLenght;
+		nextSpawnZ = holeLenght;
 		timeTemp = Time.time +coinTimeCD;
 		timeTempBullet = Time.time +bulletCD;
 	}
@@ -42,7 +42,7 @@ public class create : MonoBehaviour {
 			timeTemp = Time.time +coinTimeCD+Random.Range(-coinTimeCD/3,coinTimeCD/3);
 		}
 		// At most one segment is added per physics step.
-		if(player.position.z > playerPosZ){
+		if(player.position.z > nextSpawnZ){
 			// Snaps a spot ahead to the segment grid: z 31, preload 100, length 15 gives
 			// floor((31+75)/15)*15 = 105.
 			float posZ = Mathf.Floor(((player.position.z)+Mathf.Floor((createDistInStart - holeLenght)/holeLenght)*holeLenght)/holeLenght)*holeLenght;
@@ -63,7 +63,7 @@ public class create : MonoBehaviour {
 				t.transform.eulerAngles += new Vector3(0,0,Random.Range(0,360));
 			}
 			// Next trigger is the grid line above the player: z 31 gives 45.
-			playerPosZ = Mathf.Floor((player.position.z+holeLenght)/holeLenght)*holeLenght;
+			nextSpawnZ = Mathf.Floor((player.position.z+holeLenght)/holeLenght)*holeLenght;
 		}
 		if(Time.time > timeTempBullet){
 			bulletDO = true;
