@@ -172,7 +172,7 @@ public class Alphabet_WritingHandler : MonoBehaviour {
 				previousTracingPointIndex = index;
 
 				if (currentLineRender == null) {
-                    currentLineRender = Instantiate (lineRendererPrefab) as GameObject;
+                    currentLineRender = Instantiate (lineRendererPrefab);
 
 					// Only the first line of each letter picks a random colour; LoadLetter sets
 					// the flag again for the next letter.
@@ -459,7 +459,7 @@ public class Alphabet_WritingHandler : MonoBehaviour {
 
 	//as the instantiate method requires a parent too, we set the current lineRenderer created in the drag session, this way they can be destroyed or cleared too.
 	void InstaitaeCirclePoint(Vector3 position,Transform parent){
-		GameObject circle=Instantiate(circlePointPrefab) as GameObject;
+		GameObject circle=Instantiate(circlePointPrefab);
 		circle.transform.parent = parent;
 
 		// Needs currentLineRender to be set, since the circle takes its material from the current

@@ -744,7 +744,7 @@ public class BrainGamesGameManager : MonoBehaviour
                 // neither wins nor costs a star.
                 if (answerFromButton != "")
                 {
-                    if (answerFromButton == answerString.ToString())
+                    if (answerFromButton == answerString)
                     {
                         StartCoroutine(BlinkForCorrect());
                         return true;
@@ -841,7 +841,7 @@ public class BrainGamesGameManager : MonoBehaviour
 
                     if (answerFromButton != "")
                     {
-                        if (answerFromButton == answerString.ToString())
+                        if (answerFromButton == answerString)
                         {
                             StartCoroutine(BlinkForCorrect());
                             return true;

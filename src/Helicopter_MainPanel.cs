@@ -41,7 +41,7 @@ public class Helicopter_MainPanel: UIMainBase
     {
         base.UpdateDropDownItem(showNames, difficultyNames, levelNames, PlayerPrefs, ref skinsindex, ref difficultyIndex, ref levelIndex);
         GameConst.ReceiveConfig.SkinFilePath = skinNames[skinsindex];
-        GameConst.ReceiveConfig.DifficultyID = (int)difficultyIndex;
+        GameConst.ReceiveConfig.DifficultyID = difficultyIndex;
         // Map levels are one-based: dropdown index 0 gives mapLevel 1 and mapLevelNext 2.
         Helicopter_HGameController.Instance.mapLevel = levelIndex + 1;
         Helicopter_HGameController.Instance.mapLevelNext = levelIndex + 2;
@@ -55,12 +55,12 @@ public class Helicopter_MainPanel: UIMainBase
     public override void DifficultyDropdownClick(int difficultyIndex)
     {
         base.DifficultyDropdownClick(difficultyIndex);
-        GameConst.ReceiveConfig.DifficultyID = (int)difficultyIndex;
+        GameConst.ReceiveConfig.DifficultyID = difficultyIndex;
     }
     public override void LevelDropdownClick(int levelIndex)
     {
         base.LevelDropdownClick(levelIndex);
-        this.levelIndex = (int)levelIndex;
+        this.levelIndex = levelIndex;
         Helicopter_HGameController.Instance.mapLevel = levelIndex + 1;
         Helicopter_HGameController.Instance.mapLevelNext = levelIndex + 2;
     }

@@ -64,8 +64,8 @@ public class Helicopter_UIManager : MonoSingleton<Helicopter_UIManager>
         // HUD slots: 0 HP (SetPlayerHP), 1 coins, 2 score, 3 current level, 4 next level.
         _FGUI.SetGameValue(1, "0", false); //金币
         _FGUI.SetGameValue(2, "0", false); //积分
-        _FGUI.SetGameValue(3, lev.ToString(), false);//当前关卡
-        _FGUI.SetGameValue(4, levNext.ToString(), false);//下关关卡
+        _FGUI.SetGameValue(3, lev, false);//当前关卡
+        _FGUI.SetGameValue(4, levNext, false);//下关关卡
 
         // StartCoroutine runs Play up to its first yield before returning, so the upgrades have
         // already spent coins when the total is read on the next line.

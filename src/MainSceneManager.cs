@@ -91,8 +91,7 @@ public class MainSceneManager : MonoSingleton<MainSceneManager>
         bg.gameObject.SetActive(false);
 
         //开始加载服务器信息
-        WWWForm content2 = CustomConfiguration.CallWWWForm("1");
-        StartCoroutine(UnityWebRequest_Tool.HttpPost(CustomConfiguration.URL, content2, new CustomConfiguration.CallBack()));
+        StartCoroutine(UnityWebRequest_Tool.HttpPost(CustomConfiguration.URL, CustomConfiguration.CallWWWForm("1"), new CustomConfiguration.CallBack()));
     }
 
     private void OnDestroy()

@@ -1356,8 +1356,8 @@ public class MysteryCircle_GameController : MonoBehaviour
                         }
                         // These sort orders are lower than the row-clear pass (25/24 against
                         // 28/27), so blasted blocks draw beneath blocks cleared by rows.
-                        _block_sprite.GetComponent<SpriteRenderer>().sortingOrder = 25;               //ブロックの描写順を上に
-                        _block_sprite_shadow.GetComponent<SpriteRenderer>().sortingOrder = 24;               //ブロック影の描写順を上に
+                        _block_sprite.sortingOrder = 25;               //ブロックの描写順を上に
+                        _block_sprite_shadow.sortingOrder = 24;               //ブロック影の描写順を上に
 
 
                         _block_sprite_shadow.gameObject.SetActive(true); //影を表示

@@ -441,7 +441,7 @@ public class Pop_GameManager : MonoSingleton<Pop_GameManager>
             if (sweets[x, 0].Type == SweetsType.EMPTY)
             {
                 Destroy(sweets[x, 0].gameObject);
-                GameObject sweet = (GameObject)Instantiate(sweetPrefabDic[SweetsType.NORMAL], CorrectPositon(x, -1), Quaternion.identity, transform);
+                GameObject sweet = Instantiate(sweetPrefabDic[SweetsType.NORMAL], CorrectPositon(x, -1), Quaternion.identity, transform);
                 sweet.SetActive(true);
                 sweets[x, 0] = sweet.GetComponent<Pop_GameSweet>();
                 sweets[x, 0].Init(x, -1, this, SweetsType.NORMAL);

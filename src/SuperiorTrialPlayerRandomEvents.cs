@@ -204,10 +204,7 @@ public class SuperiorTrialPlayerRandomEvents : MonoBehaviour, SuperiorTrialPlaye
 
         Instantiate(preExplosionPrefab, new Vector2(randomX, randomY), Quaternion.identity);
 
-        Vector2 spawnPos;
-
-        spawnPos = new Vector2(randomX, randomY);
-        StartCoroutine(SpawnExp(1f, explosionPrefab, spawnPos));
+        StartCoroutine(SpawnExp(1f, explosionPrefab, new Vector2(randomX, randomY)));
     }
 
     IEnumerator SpawnExp(float delay, GameObject explToSpawn, Vector3 spawnLocation)

@@ -232,11 +232,8 @@ public class UGUICommonControl : MonoSingleton<UGUICommonControl>
     /// <returns></returns>
     public static GameConfigSaveData GetGameConfigSaveData()
     {
-        GameConfigSaveData configDate = new GameConfigSaveData();
         // The config file name is the constant prefix followed by the active scene name, so each
         // scene needs its own JSON file.
-        configDate = JsonUtility.FromJson<GameConfigSaveData>(StreamingAssets_Tool.LoadString(ResourceConst.JSONCONFIG.GAMEINITDATA + SceneManager.GetActiveScene().name, StreamingAssetsTextType.Tet));
-
-        return configDate;
+        return JsonUtility.FromJson<GameConfigSaveData>(StreamingAssets_Tool.LoadString(ResourceConst.JSONCONFIG.GAMEINITDATA + SceneManager.GetActiveScene().name, StreamingAssetsTextType.Tet));
     }
 }

@@ -42,7 +42,6 @@ public class UnityWebRequest_Tool
                     httpCallBack.Failed(MessageConst.Error.RequestError);
                     yield break;
                 }
-                string result = request.downloadHandler.text;
                 ReturnDataParsing(request.downloadHandler.text, httpCallBack);
 
             }
@@ -148,8 +147,7 @@ public class UnityWebRequest_Tool
 
     public static string GetUnEscapeURL()
     {
-        string re = UnityWebRequest.UnEscapeURL(BaseUrl);
-        return re;
+        return UnityWebRequest.UnEscapeURL(BaseUrl);
     }
 
 

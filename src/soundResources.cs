@@ -19,7 +19,7 @@ public class soundResources : MonoBehaviour
 	/// </summary>
 	public void play(string str)
 	{
-        clip = (AudioClip)Resources.Load("sounds/" + str, typeof(AudioClip)) as AudioClip;
+        clip = Resources.Load<AudioClip>("sounds/" + str);
 
         PlayAudioClip();
 	}

@@ -257,7 +257,7 @@ namespace PopTheBubble
 		{
 			if (bubble)
 			{
-				PTBBubble newBubble = Instantiate(bubble, spawnArea.position, Quaternion.identity) as PTBBubble;
+				PTBBubble newBubble = Instantiate(bubble, spawnArea.position, Quaternion.identity);
 				newBubble.transform.localScale *= bubbleSize;
 				// Random sideways speed within plus or minus the bubble's bounceRight, with no
 				// vertical speed.
@@ -290,7 +290,7 @@ namespace PopTheBubble
 					{
 						if (Input.GetTouch(index).phase == TouchPhase.Began)
 						{
-							Transform shotClone = Instantiate(shotObject) as Transform;
+							Transform shotClone = Instantiate(shotObject);
 							aimPosition = Camera.main.ScreenToWorldPoint(Input.GetTouch(index).position);
 
 							aimPosition.z = 0;
@@ -302,7 +302,7 @@ namespace PopTheBubble
 				}
 				else
 				{
-					Transform shotClone = Instantiate(shotObject) as Transform;
+					Transform shotClone = Instantiate(shotObject);
 					if (usingMouse)
 					{
 						aimPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);

@@ -20,10 +20,9 @@ namespace WelroNo.Modules.ColorSwitch
 
         void CheckDistance()
         {
-            var destroyDistance = destroyAfterDistance;
             // Vector2 ignores z, so the camera's depth offset does not count. With no main camera
             // the object is never removed.
-            if (mainCamera != null && Vector2.Distance(mainCamera.transform.position, transform.position) > destroyDistance)
+            if (mainCamera != null && Vector2.Distance(mainCamera.transform.position, transform.position) > destroyAfterDistance)
             {
                 Destroy(gameObject);
             }

@@ -110,7 +110,7 @@ namespace WelroNo.Modules.ColorSwitch
                 {
                     for (int i = 0; i < CS_SaveLoad.savedGame.charInfos.Length; i++)
                     {
-                        GameObject newButton = Instantiate(uiButton) as GameObject;
+                        GameObject newButton = Instantiate(uiButton);
                         CS_LevelButton levelButton = newButton.GetComponent<CS_LevelButton>();
                         if (levelButton != null)
                         {
@@ -167,7 +167,7 @@ namespace WelroNo.Modules.ColorSwitch
                 {
                     for (int i = 0; i < CS_SaveLoad.savedGame.splitLevels.Length; i++)
                     {
-                        GameObject newButton = Instantiate(uiLevelButton) as GameObject;
+                        GameObject newButton = Instantiate(uiLevelButton);
                         CS_LevelButton levelButton = newButton.GetComponent<CS_LevelButton>();
                         if (levelButton != null)
                         {

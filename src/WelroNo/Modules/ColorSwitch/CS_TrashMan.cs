@@ -29,7 +29,7 @@ namespace WelroNo.Modules.ColorSwitch
                     return item;
                 }
             }
-            GameObject newItem = (GameObject)Object.Instantiate(prefab);
+            GameObject newItem = Object.Instantiate(prefab);
             pool.Add(newItem);
             return newItem;
         }
