@@ -250,7 +250,7 @@ public class CS_SaveLoad
         savedGame = LoadGameInfo("ColorSwitch");
         if (savedGame == null)
         {
-            savedGame = new CS_GameInfo(20, 100);
+            savedGame = new CS_GameInfo(20, CS_Constants.SPIT_LEVEL_LENGTH);
             InitializeCharacterInfo();
             InitializeSplitLevel();
             SaveGameInfo(savedGame, "ColorSwitch");
@@ -408,7 +408,7 @@ public class CS_SaveLoad
                 {
                     // Example with neededLength 20 and i = 5: 20 + 25 + 10 = 55 coins. The ids
                     // continue as i + 1.
-                    int price = 20 + i * 5 + neededLength / 2;
+                    int price = CS_Constants.FIRST_CHARACTER_PRICE + i * CS_Constants.DELTA_CHARACTER_PRICE + neededLength / 2;
                     savedGame.charInfos[i] = new CS_CharacterInfo((i + 1).ToString(), price);
                 }
                 SaveGameInfo(savedGame, "ColorSwitch");
@@ -418,9 +418,9 @@ public class CS_SaveLoad
         if (savedGame.splitLevels == null || savedGame.splitLevels.Length == 0)
         {
             // Initialize Levels
-            savedGame.splitLevels = new CS_LevelItem[100];
+            savedGame.splitLevels = new CS_LevelItem[CS_Constants.SPIT_LEVEL_LENGTH];
 
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < CS_Constants.SPIT_LEVEL_LENGTH; i++)
             {
                 savedGame.splitLevels[i] = new CS_LevelItem((i + 1).ToString(), i + 1, true);
             }

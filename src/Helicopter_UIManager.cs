@@ -240,7 +240,7 @@ public class Helicopter_UIManager : MonoSingleton<Helicopter_UIManager>
                 PlayerPrefs.SetInt("dronesLvl", dronesLvl);
                 dronesTrail[dronesLvl - 1].sprite = upgradedSpr;
                 drones1.SetActive(true);
-                if (dronesLvl == 10)
+                if (dronesLvl == Helicopter_PlayerController.Instance.maxUpgradedDronesLvl)
                 {
                     drones2.SetActive(true);
                 }

@@ -23,7 +23,7 @@ public class MysteryCircle_Leveling : MonoBehaviour
     public List<Sprite> Hard_image_first = new List<Sprite>();
 
     //가로 길이
-    private int gridWidth = 8;
+    private int gridWidth = MysteryCircle_GameController.gridWidth;
 
     //레벨 분포도
     //1줄 레벨 분포
