@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 躲避挡板游戏（场景 HSGGame）的控制器。第一版提交里只有启动开关调用的 Init，游戏本体不在其中。
+/// 躲避挡板游戏（场景 HSGGame）的控制器。
 /// </summary>
 public class HSGGameController : MonoSingleton<HSGGameController>
 {

@@ -10,8 +10,7 @@ public class Helicopter_HGameController : MonoSingleton<Helicopter_HGameControll
     public int mapLevelNext;            //下一关卡
     public bool helicopteCanTouch;      //直升机是否可操作
     /// <summary>
-    /// Score of the run (积分). Enemy kills would add to it; that part of the game is not in the
-    /// first commit, so it stays 0.
+    /// Score of the run (积分). Enemy kills would add to it; nothing adds to it yet, so it stays 0.
     /// </summary>
     public int GetDataScore { get; private set; }
     /// <summary>

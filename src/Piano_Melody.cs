@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 弹钢琴游戏（场景 PianoGame）的曲目。第一版提交里只有启动开关调用的 Init，游戏本体不在其中。
+/// 弹钢琴游戏（场景 PianoGame）的曲目。
 /// </summary>
 public class Piano_Melody : MonoSingleton<Piano_Melody>
 {

@@ -5,7 +5,7 @@ namespace BallBlaster
 {
     /// <summary>
     /// 游戏管理（标签 GameManager）：开始游戏时发出游戏开始事件（摄像机移到游戏现场、开始提示隐藏）。
-    /// 游戏本体不在第一版提交里，皮肤和难度暂时没有使用者。
+    /// 皮肤和难度参数目前未被使用。
     /// </summary>
     public class Ball_GameManager : MonoBehaviour
     {

@@ -4,7 +4,7 @@ namespace WellaZo
 {
     /// <summary>
     /// The racing game's player. PlayerDied is raised when the player dies, so listeners such as
-    /// RAC_ScreenshotSharer can react; the code that raises it is not in the first commit.
+    /// RAC_ScreenshotSharer can react; no code raises it yet.
     /// </summary>
     public class RAC_PlayerController : MonoBehaviour
     {
