@@ -51,7 +51,7 @@ public class BaseLoader
 
 
     //异步加载AB
-    public virtual AssetBundleCreateRequest LoadFromMemoryAsync(string path)
+    public virtual AssetBundleCreateRequest LoadFromFileAsync(string path)
     {
         return null;
     }

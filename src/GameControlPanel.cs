@@ -388,7 +388,7 @@ public class GameControlPanel : MonoSingleton<GameControlPanel>
     /// </summary>
     private void OnDisable()
     {
-        SkinsDropdownClick(countTime);
+        SaveCurTimes(countTime);
     }
     /// <summary>
     /// Reads the saved remaining time. If none exists yet, "0" is written and 0 is returned, so the
@@ -408,7 +408,7 @@ public class GameControlPanel : MonoSingleton<GameControlPanel>
         return curTimes;
     }
 
-    public void SkinsDropdownClick(float arg0)
+    public void SaveCurTimes(float arg0)
     {
         TextDateManager.ReWriteMyTxtByFileStreamTxt("SceneTime", arg0.ToString());
     }

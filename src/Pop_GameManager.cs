@@ -391,7 +391,7 @@ public class Pop_GameManager : MonoSingleton<Pop_GameManager>
                                     Pop_GameSweet move = sweets[bottomX, bottomY];
                                     if (move.Type == SweetsType.EMPTY)
                                     {
-                                        bool isHasBarrier = true;
+                                        bool refillsFromAbove = true;
                                         // Scan upward from this row in the neighbour column. If a
                                         // movable piece comes first, that column refills itself
                                         // and there is no diagonal slide. If an immovable
@@ -409,11 +409,11 @@ public class Pop_GameManager : MonoSingleton<Pop_GameManager>
                                             }
                                             else if (!Barrier.CanMove() && Barrier.Type != SweetsType.EMPTY)
                                             {
-                                                isHasBarrier = false;
+                                                refillsFromAbove = false;
                                                 break;
                                             }
                                         }
-                                        if (!isHasBarrier)
+                                        if (!refillsFromAbove)
                                         {
                                             Destroy(move.gameObject);
                                             sweet.MoveSweet.Move(bottomX, bottomY, fillTime);

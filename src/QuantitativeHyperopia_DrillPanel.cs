@@ -83,7 +83,7 @@ public class QuantitativeHyperopia_DrillPanel : MonoBehaviour
         Image.sprite = sprite;
     }
 
-    public void IsShowImage()
+    public void HideImage()
     {
         if (Image.gameObject.activeInHierarchy)
         {

@@ -165,7 +165,7 @@ public class QuantitativeHyperopia_GameManager : MonoBehaviour
         // starts its first wait in full.
         if (!DrillPanel.gameObject.activeInHierarchy)
         {
-            DrillPanel.IsShowImage();
+            DrillPanel.HideImage();
             timer = 0;
         }
 

@@ -151,25 +151,24 @@ public class ResourceConst
     public static class StreamingAssetsPath
     {
         /// <summary>
-        /// The name says persistent data, but the value is the StreamingAssets root;
-        /// PersistentDataPath below is the real persistentDataPath.
+        /// The StreamingAssets root; PersistentDataPath below is the persistentDataPath.
         /// </summary>
-        public static string PERSISTENDATAPATH = Application.streamingAssetsPath + "/";
+        public static string ROOT = Application.streamingAssetsPath + "/";
 
-        public static string GameTitle = PERSISTENDATAPATH + "GameTitle/";
+        public static string GameTitle = ROOT + "GameTitle/";
 
-        public static string GameExplain = PERSISTENDATAPATH + "GameExplain/";
-        public static string BACKGROUNDMUSIC = PERSISTENDATAPATH + "BackgroundMusic/";
+        public static string GameExplain = ROOT + "GameExplain/";
+        public static string BACKGROUNDMUSIC = ROOT + "BackgroundMusic/";
 
         /// <summary>
         /// BackgroundRunning appends a texture name from TextureNameList to this folder to build
         /// its load path.
         /// </summary>
-        public static string BACKGROUNDPICTURE = PERSISTENDATAPATH + "BackgroundPicture/";
+        public static string BACKGROUNDPICTURE = ROOT + "BackgroundPicture/";
 
-        public static string SOUDMUSIC = PERSISTENDATAPATH + "SoundMusic/";
+        public static string SOUDMUSIC = ROOT + "SoundMusic/";
 
-        public static string SKINS = PERSISTENDATAPATH + "Skins/";
+        public static string SKINS = ROOT + "Skins/";
 
         public static string AnimalSkin_Easy = SKINS + "AnimalSkin_Easy";
         public static string CharacterSkin0_Difficulty = SKINS + "CharacterSkin0_Difficulty";
@@ -214,11 +213,11 @@ public class ResourceConst
         /// <summary>
         /// 根路径
         /// </summary>
-        public static string PERSISTENDATAPATH = Application.persistentDataPath + "/";
+        public static string ROOT = Application.persistentDataPath + "/";
         /// <summary>
         /// This is the only path here under the writable persistent data folder.
         /// </summary>
-        public static string YAML = PERSISTENDATAPATH + "YAML/";
+        public static string YAML = ROOT + "YAML/";
 
     }
     /// <summary>

@@ -88,9 +88,8 @@ public class ResourceLoader : BaseLoader
         return AssetBundle.LoadFromFile(path);
     }
 
-    public override AssetBundleCreateRequest LoadFromMemoryAsync(string path)
+    public override AssetBundleCreateRequest LoadFromFileAsync(string path)
     {
-        // Despite the name, this reads the bundle from a file path, not from memory.
         return AssetBundle.LoadFromFileAsync(path);
     }
 }

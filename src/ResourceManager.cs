@@ -211,7 +211,7 @@ public class ResourceManager : Singleton<ResourceManager>
     }
 
     /// 及时清理加载的文件
-    public void clearResourecrsUnl()
+    public void clearResourcesCache()
     {
         _resourcesDict.Clear();
         _resourceDict.Clear();

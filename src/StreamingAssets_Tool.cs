@@ -253,40 +253,40 @@ public class StreamingAssets_Tool : MonoBehaviour
     /// </summary>
     public static string LoadSkinNamePath(string path)
     {
-        string Pathr = "";
+        string folderPath = "";
         switch (path)
         {
-            case "animalskin_easy": Pathr = ResourceConst.StreamingAssetsPath.AnimalSkin_Easy; break;
-            case "characterskin0_difficulty": Pathr = ResourceConst.StreamingAssetsPath.CharacterSkin0_Difficulty; break;
-            case "characterskin0_easy": Pathr = ResourceConst.StreamingAssetsPath.CharacterSkin0_Easy; break;
-            case "characterskin1_easy": Pathr = ResourceConst.StreamingAssetsPath.CharacterSkin1_Easy; break;
-            case "fruits_easy": Pathr = ResourceConst.StreamingAssetsPath.Fruits_Easy; break;
-            case "standard": Pathr = ResourceConst.StreamingAssetsPath.Standard; break;
-            case "graph": Pathr = ResourceConst.StreamingAssetsPath.Graph; break;
-            case "fruits": Pathr = ResourceConst.StreamingAssetsPath.Fruits; break;
-            case "alphanumeric": Pathr = ResourceConst.StreamingAssetsPath.Alphanumeric; break;
-            case "barbieprincess": Pathr = ResourceConst.StreamingAssetsPath.BarbiePrincess; break;
-            case "face": Pathr = ResourceConst.StreamingAssetsPath.Face; break;
-            case "flower": Pathr = ResourceConst.StreamingAssetsPath.Flower; break;
-            case "hanzi": Pathr = ResourceConst.StreamingAssetsPath.Hanzi; break;
-            case "insect": Pathr = ResourceConst.StreamingAssetsPath.Insect; break;
-            case "nationalflag": Pathr = ResourceConst.StreamingAssetsPath.NationalFlag; break;
-            case "trafficsigns": Pathr = ResourceConst.StreamingAssetsPath.TrafficSigns; break;
-            case "food": Pathr = ResourceConst.StreamingAssetsPath.Food; break;
-            case "weather": Pathr = ResourceConst.StreamingAssetsPath.Weather; break;
-            case "exercise": Pathr = ResourceConst.StreamingAssetsPath.Exercise; break;
-            case "trolley": Pathr = ResourceConst.StreamingAssetsPath.Trolley; break;
-            case "stationery": Pathr = ResourceConst.StreamingAssetsPath.Stationery; break;
-            case "letter": Pathr = ResourceConst.StreamingAssetsPath.Letter; break;
-            case "colors": Pathr = ResourceConst.StreamingAssetsPath.Colors; break;
-            case "dinosaur": Pathr = ResourceConst.StreamingAssetsPath.Dinosaur; break;
-            case "plantsvs": Pathr = ResourceConst.StreamingAssetsPath.Plantsvs; break;
-            case "ctable": Pathr = ResourceConst.StreamingAssetsPath.Ctable; break;
-            case "concavetable": Pathr = ResourceConst.StreamingAssetsPath.ConcaveTable; break;
-            case "candyblast": Pathr = ResourceConst.StreamingAssetsPath.CandyBlast; break;
+            case "animalskin_easy": folderPath = ResourceConst.StreamingAssetsPath.AnimalSkin_Easy; break;
+            case "characterskin0_difficulty": folderPath = ResourceConst.StreamingAssetsPath.CharacterSkin0_Difficulty; break;
+            case "characterskin0_easy": folderPath = ResourceConst.StreamingAssetsPath.CharacterSkin0_Easy; break;
+            case "characterskin1_easy": folderPath = ResourceConst.StreamingAssetsPath.CharacterSkin1_Easy; break;
+            case "fruits_easy": folderPath = ResourceConst.StreamingAssetsPath.Fruits_Easy; break;
+            case "standard": folderPath = ResourceConst.StreamingAssetsPath.Standard; break;
+            case "graph": folderPath = ResourceConst.StreamingAssetsPath.Graph; break;
+            case "fruits": folderPath = ResourceConst.StreamingAssetsPath.Fruits; break;
+            case "alphanumeric": folderPath = ResourceConst.StreamingAssetsPath.Alphanumeric; break;
+            case "barbieprincess": folderPath = ResourceConst.StreamingAssetsPath.BarbiePrincess; break;
+            case "face": folderPath = ResourceConst.StreamingAssetsPath.Face; break;
+            case "flower": folderPath = ResourceConst.StreamingAssetsPath.Flower; break;
+            case "hanzi": folderPath = ResourceConst.StreamingAssetsPath.Hanzi; break;
+            case "insect": folderPath = ResourceConst.StreamingAssetsPath.Insect; break;
+            case "nationalflag": folderPath = ResourceConst.StreamingAssetsPath.NationalFlag; break;
+            case "trafficsigns": folderPath = ResourceConst.StreamingAssetsPath.TrafficSigns; break;
+            case "food": folderPath = ResourceConst.StreamingAssetsPath.Food; break;
+            case "weather": folderPath = ResourceConst.StreamingAssetsPath.Weather; break;
+            case "exercise": folderPath = ResourceConst.StreamingAssetsPath.Exercise; break;
+            case "trolley": folderPath = ResourceConst.StreamingAssetsPath.Trolley; break;
+            case "stationery": folderPath = ResourceConst.StreamingAssetsPath.Stationery; break;
+            case "letter": folderPath = ResourceConst.StreamingAssetsPath.Letter; break;
+            case "colors": folderPath = ResourceConst.StreamingAssetsPath.Colors; break;
+            case "dinosaur": folderPath = ResourceConst.StreamingAssetsPath.Dinosaur; break;
+            case "plantsvs": folderPath = ResourceConst.StreamingAssetsPath.Plantsvs; break;
+            case "ctable": folderPath = ResourceConst.StreamingAssetsPath.Ctable; break;
+            case "concavetable": folderPath = ResourceConst.StreamingAssetsPath.ConcaveTable; break;
+            case "candyblast": folderPath = ResourceConst.StreamingAssetsPath.CandyBlast; break;
             default: MonoSingleton<TipPerfabManager>.Instance.TipError("资源加载出错，请检查！"); break;
         }
-        return Pathr;
+        return folderPath;
     }
 
     /// <summary>
