@@ -151,16 +151,16 @@ public class CardGame_GameManager : MonoSingleton<CardGame_GameManager>
             GameOver(false);
         }
     }
-    private void RandomCards(int index)
+    private void RandomCards(int cardCount)
     {
         List<Sprite> NewCards = CardGame_Tool.ListRandom();
         List<int> spriteOrder = new List<int>();/*决定显示先后顺序*/
         cards = _GameLevel.GetCurrentLevelLists(Level);
         // With fewer sprites than cards, pairs are chosen at random and a sprite may repeat.
         // Otherwise card i gets sprite i/2, so 18 cards use sprites 0 to 8 twice each.
-        if (NewCards.Count < index)
+        if (NewCards.Count < cardCount)
         {
-            for (int i = 0; i < index / 2; i++)
+            for (int i = 0; i < cardCount / 2; i++)
             {
                 int IndexOf = Random.Range(0, NewCards.Count);
                 spriteOrder.Add(IndexOf);
@@ -170,16 +170,16 @@ public class CardGame_GameManager : MonoSingleton<CardGame_GameManager>
         }
         else
         {
-            for (int i = 0; i < index; i++)
+            for (int i = 0; i < cardCount; i++)
             {
                 int IndexOf = Mathf.FloorToInt(i / 2);
                 spriteOrder.Add(IndexOf);
             }
         }
         spriteOrder = CardGame_Tool.ArrayRandom(spriteOrder);
-        for (int i = 0; i < index; i++)
+        for (int i = 0; i < cardCount; i++)
         {
-            // Needs the level object to have at least index cards.
+            // Needs the level object to have at least cardCount cards.
             cards[i].SetSpriteOrIndex(spriteOrder[i], NewCards[spriteOrder[i]]);
         }
     }

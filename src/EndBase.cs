@@ -77,23 +77,23 @@ public class EndBase : MonoBehaviour
     public virtual void SetEndDate(int TitleIndex,int  score, bool isCoin=false, int Coin=0,string Scenes="")
     {
         // Stays 0 when this scene has no saved best, and that 0 is written as its first record.
-        int scores = 0;
+        int bestScore = 0;
 
         int index = TitleIndex;
         // Scene name plus a fixed suffix, so each scene keeps its own best score.
         string prefs = Scenes + HighestScorePlayerPrefs;
         if (!PlayerPrefs.HasKey(prefs))
         {
-            PlayerPrefs.SetInt(prefs, scores);
+            PlayerPrefs.SetInt(prefs, bestScore);
         }
         else
         {
-            scores = PlayerPrefs.GetInt(prefs);
+            bestScore = PlayerPrefs.GetInt(prefs);
         }
 
 
         // 再提示界面表现最高分 和 当前分数   
-        if (scores < score)
+        if (bestScore < score)
         {
             // Only a score strictly above the stored best is saved, and it forces index 2, the
             // new-record view, whatever TitleIndex asked for. Example: best 120, score 150 shows
@@ -106,7 +106,7 @@ public class EndBase : MonoBehaviour
         }
         else
         {
-            SetHighestScore.text = scores.ToString();
+            SetHighestScore.text = bestScore.ToString();
             SetCurrentScore.text = score.ToString();
             
         }

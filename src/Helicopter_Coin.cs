@@ -17,8 +17,8 @@ public class Helicopter_Coin : MonoBehaviour
         // The coin is disabled once it is fully below the bottom edge: the screen's bottom y minus
         // half the sprite height.
         Vector3 wp = Camera.main.ScreenToWorldPoint(Vector3.zero);
-        float handleHeight = spriteRender.bounds.size.y / 2;
-        endPos = wp.y - handleHeight;     
+        float halfHeight = spriteRender.bounds.size.y / 2;
+        endPos = wp.y - halfHeight;     
     }
 
     private void OnEnable()

@@ -51,12 +51,12 @@ public class PlaneAlliance_GameManager : MonoBehaviour
     {
         // Half the visible width. For example, orthographicSize 5 on 1080x1920 gives
         // 5*2/1920*1080/2 = 2.8125.
-        float _PointMinX = Camera.main.orthographicSize * 2 / Screen.height * Screen.width / 2;
-        float _PointMinY = Camera.main.orthographicSize;
-        PointRect = new Rect(_PointMinX, _PointMinY, 2 * _PointMinX, 2 * _PointMinY);
-        BgSpriteRenderer.size = new Vector2(2 * _PointMinX, 2 * _PointMinY);
+        float _halfWidth = Camera.main.orthographicSize * 2 / Screen.height * Screen.width / 2;
+        float _halfHeight = Camera.main.orthographicSize;
+        PointRect = new Rect(_halfWidth, _halfHeight, 2 * _halfWidth, 2 * _halfHeight);
+        BgSpriteRenderer.size = new Vector2(2 * _halfWidth, 2 * _halfHeight);
         // One unit below the visible bottom edge, so items leave the screen before they reach it.
-        DownCall.position = new Vector3(0, -_PointMinY - 1, 0);
+        DownCall.position = new Vector3(0, -_halfHeight - 1, 0);
         gameBase.gameObject.SetActive(true);
         mainBase.gameObject.SetActive(true);
         mainBase.MyDelegate += StartGame;

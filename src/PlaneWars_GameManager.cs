@@ -46,10 +46,10 @@ public class PlaneWars_GameManager : MonoBehaviour
     public List<GameObject> BulletList;
     private void Start()
     {
-        float _PointMinX = Camera.main.orthographicSize * 2 / Screen.height * Screen.width / 2;
-        float _PointMinY = Camera.main.orthographicSize;
-        PointRect = new Rect(_PointMinX, _PointMinY, 2 * _PointMinX, 2 * _PointMinY);
-        BgSpriteRenderer.size = new Vector2(2 * _PointMinX, 2 * _PointMinY);
+        float _halfWidth = Camera.main.orthographicSize * 2 / Screen.height * Screen.width / 2;
+        float _halfHeight = Camera.main.orthographicSize;
+        PointRect = new Rect(_halfWidth, _halfHeight, 2 * _halfWidth, 2 * _halfHeight);
+        BgSpriteRenderer.size = new Vector2(2 * _halfWidth, 2 * _halfHeight);
         // Methods are called by name string, so renaming them stops spawning without an error.
         // First spawns come at 1, 2, 3, 15 and 60 seconds, then every 4, 8, 15, 30 and 90.
         InvokeRepeating("CreatEnemy1", 1, 4f);

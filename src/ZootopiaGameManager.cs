@@ -40,13 +40,13 @@ public class ZootopiaGameManager : MonoBehaviour
     public BoxCollider BoxCollider;
     private void Start()
     {
-        float _PointMinX = Camera.main.orthographicSize * 2 / Screen.height * Screen.width / 2;
-        float _PointMinY = Camera.main.orthographicSize;
+        float _halfWidth = Camera.main.orthographicSize * 2 / Screen.height * Screen.width / 2;
+        float _halfHeight = Camera.main.orthographicSize;
         // Sums of both sprite sizes, used as the minimum separation when placing the pieces.
         width = zootopiaPlayer.sprite.size.x + zootopiaMove.sprite.size.x;
         height = zootopiaPlayer.sprite.size.y + zootopiaMove.sprite.size.y;
-        PointRect = new Rect(_PointMinX, _PointMinY, 2 * _PointMinX, 2 * _PointMinY);
-        BgSpriteRenderer.size = new Vector2(2 * _PointMinX, 2 * _PointMinY);
+        PointRect = new Rect(_halfWidth, _halfHeight, 2 * _halfWidth, 2 * _halfHeight);
+        BgSpriteRenderer.size = new Vector2(2 * _halfWidth, 2 * _halfHeight);
         RangePosition1();
     }
     public void PlaySound()
