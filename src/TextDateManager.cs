@@ -24,7 +24,8 @@ public class TextDateManager
         String fileName = ResourceConst.EnvironmentPath.MyTxtByFileStream;
 
         string[] txtAry = null; //存储txt每行的字符串
-        LoadTxt();
+        if (_needLoad)
+            LoadTxt();
 
         if (!File.Exists(fileName))//如果txt文件不存在就创建这个文件
         {
