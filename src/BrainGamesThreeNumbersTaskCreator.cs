@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Builds a two-operator, three-operand puzzle; the branches are ordered by operator precedence.
 /// </summary>
-public class BrainGamesThreeNumbersTaskCreator : MonoBehaviour {
+public class BrainGamesThreeNumbersTaskCreator {
 
 	#region Variables
 
