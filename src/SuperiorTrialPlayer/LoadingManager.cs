@@ -85,13 +85,13 @@ namespace SuperiorTrialPlayer
             MenuSettings.instance.levelName = levelName;
 
             // Destroy the current scenes, then spawn the new one unless a spawn is already pending
-            Invoke("DestroyAllScenes", .2f);
-            // When a spawn is already pending, no second one is queued; the static levelName makes
-            // the last request win.
+            // When a spawn is already pending, no second destroy or spawn is queued: the pending
+            // destroy clears the scenes before it, and the static levelName makes the last request win.
             if (!IsInvoking("SpawnScene"))
             {
                 // Destruction at 0.2 seconds comes before spawning at 0.4, so the new root is not
                 // caught by the name-based destroy.
+                Invoke("DestroyAllScenes", .2f);
                 Invoke("SpawnScene", 0.4f); // Load Scene after delay - (Which works because of animation - Black image appears, which is created by animation). We can not set delay, or will have to use animation event
             }
         }

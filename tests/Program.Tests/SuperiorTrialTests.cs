@@ -166,6 +166,12 @@ namespace Program.Tests
                 Play(app, "Hard");
                 Assert.Equal("Hard", ST.MenuSettings.instance.difficulty);
                 Assert.True(Root(app, "CharacterSelect") && !Root(app, "Menu"));
+                ST.LoadingManager loader = Object.FindObjectOfType<ST.LoadingManager>();
+                loader.Load("Menu");
+                app.Run("wait 0.3");
+                loader.Load("Menu");   // again while the first spawn is pending
+                app.Run("wait 1");
+                Assert.True(Root(app, "Menu") && !Root(app, "CharacterSelect"));
                 NoExceptions(app);
             }
         }
