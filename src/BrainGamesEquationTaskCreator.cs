@@ -115,8 +115,10 @@ public class BrainGamesEquationTaskCreator
                 break;
         }
 
-        // Two wrong answers up to ten above the first operand, avoiding the first operand itself.
-        int[] incorrectAnswers = secondaryFunctions.CreateRandomNumbersForWrongAnswer(2, firstOperand + 10, firstOperand);
+        // Two wrong answers up to ten above the first operand, avoiding both operands: three are
+        // drawn, apart from the first operand, and the second operand is dropped if among them.
+        List<int> incorrectAnswers = new List<int>(secondaryFunctions.CreateRandomNumbersForWrongAnswer(3, firstOperand + 10, firstOperand));
+        incorrectAnswers.Remove(secondOperand);
 
         // The two real operands sit in the first two slots of Answers; any shuffling happens
         // elsewhere.

@@ -346,6 +346,7 @@ namespace Program.Tests
                             _ => Pair("firstOperand", code, "secondOperand"),
                         };
                         Assert.True(c >= 0 && e == c, game + " level " + n + ": " + e + " != " + c);
+                        if (game == "Equation") Assert.DoesNotContain(nums[1], nums.Skip(2));   // no wrong answer repeats the second operand
                         int hidden = game == "ChooseANumber" ? I(t, I(t, "operandIndexForHide") == 1 ? "firstOperand" : "secondOperand") : c;
                         if (F(t, "incorrectAnswers") is int[] wrong && game != "ChooseASymbol")
                         {
