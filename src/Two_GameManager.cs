@@ -509,8 +509,11 @@ public class Two_GameManager : MonoSingleton<Two_GameManager>
         }
         Score = 0;
 		UpdateScore();
+        // A board that ended full left IsFail set and isStart cleared; both start over, as in Init.
+        IsFail = false;
         InitPosition();
         InitPosition();
+        isStart = true;
     }
 	/// <summary>
     /// 游戏结束
