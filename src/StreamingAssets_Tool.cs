@@ -106,8 +106,9 @@ public class StreamingAssets_Tool : MonoBehaviour
         audio.Play();
     }
 
-    public static IEnumerator LoadAudioClip(string url, AudioClip audio)
+    public static IEnumerator LoadAudioClip(string url, Action<AudioClip> call)
     {
+        AudioClip audio = null;
         url += ".mp3";
         if (_streamingAssetsObject.ContainsKey(url))
         {
@@ -127,6 +128,7 @@ public class StreamingAssets_Tool : MonoBehaviour
                 }
             }
         }
+        call(audio);
     }
 
     /// <summary>
